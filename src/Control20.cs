@@ -1,0 +1,105 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Control20 : MonoBehaviour {
+    public Orochim player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+    float timer1;
+    float timer2;
+    float timer3;
+    float timer1Max;
+    float timer2Max;
+    float timer3Max;
+    void Start () {
+        // This binds to a single Orochim found once at start. It is null if there is none.
+        player = FindObjectOfType<Orochim>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+
+        // The touch panel is hidden while time is paused.
+        if (Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+        // Each skill button shows only once its timer has reached its max.
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+          
+        }
+        else
+        {
+            b1.SetActive(false);
+           
+        }
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+          
+        }
+        else
+        {
+            b2.SetActive(false);
+          
+        }
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+           
+        }
+        else
+        {
+            b3.SetActive(false);
+           
+        }
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fHoi()
+    {
+        player.HoiSkil();
+    }
+    public void gThoiHoi()
+    {
+        player.ThoiHoi();
+    }
+    public void hSkill1()
+    {
+        player.Skill1();
+    }
+    public void iSkill2()
+    {
+        player.Skill2();
+    }
+    public void kSkill3()
+    {
+        player.Skill3();
+    }
+}

@@ -1,0 +1,73 @@
+/*
+ * Binds a touch panel to the first Hiruz found in the scene. Each frame it hides Chan while
+ * Time.timeScale is 0, and it shows each skill button only once that skill's timer t has reached
+ * its max. The remaining methods forward button presses to the fighter's matching calls.
+ */
+using UnityEngine;
+
+public class Control23 : MonoBehaviour
+{
+	public Hiruz player;
+	public GameObject b1,b2,b3,Chan;
+	// Use this for initialization
+	void Start ()
+	{
+		player=FindObjectOfType<Hiruz>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if(Time.timeScale==0){
+			Chan.SetActive(false);
+		}else{
+			Chan.SetActive(true);
+		}
+		if(player.t1>=player.max1){
+			b1.SetActive(true);
+		}else{
+			b1.SetActive(false);
+		}
+		if(player.t2>=player.max2){
+			b2.SetActive(true);
+		}else{
+			b2.SetActive(false);
+		}
+		if(player.t3>=player.max3){
+			b3.SetActive(true);
+		}else{
+			b3.SetActive(false);
+		}
+	}
+	
+	public void cLeft(){
+		player.Left();
+	}
+	public void cRight(){
+		player.Right();
+	}
+	public void cThoi(){
+		player.Thooi();
+	}
+	public void dJumpp(){
+		player.JuMp();
+	}
+	public void eAttackkkk(){
+		player.ATTACKK();
+	}
+	public void fHoi(){
+		player.HoiSkil();
+	}
+	public void gThoiHoi(){
+		player.ThoiHoi();
+	}
+	public void hSkill1(){
+		player.Skill1();
+	}
+	public void iSkill2(){
+		player.Skill2();
+	}
+	public void kSkill3(){
+		player.Skill3();
+	}
+}

@@ -1,0 +1,119 @@
+using UnityEngine;
+
+/// <summary>
+/// On-screen panel for the first TsunadHo found. Only the owner's copy stays active; other copies
+/// deactivate themselves in Start.
+/// </summary>
+public class DK19 : MonoBehaviour {
+	public TsunadHo player;
+	public GameObject b1;
+	public GameObject b2;
+	public GameObject b3;
+	public GameObject Chan;
+	private GameObject En;
+
+	private float a;
+	private float b;
+	private float c;
+	private float aMax;
+	private float bMax;
+	private float cMax;
+
+	// Use this for initialization
+	void Start () {
+		if (GetComponent<NetworkView>().isMine) {
+			gameObject.SetActive (true);
+		} else {
+			gameObject.SetActive(false);
+		}
+		player = FindObjectOfType<TsunadHo> ();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (En==null) {
+			En = GameObject.FindGameObjectWithTag("ene");
+		}
+		if (player == null) {
+			player = FindObjectOfType<TsunadHo> ();
+		}
+		// Controls hide while the game is paused, when no "ene" object exists, or when the fighter
+		// has no health left.
+		if (Time.timeScale == 0 || En == null || player.mau <= 0) {
+			Chan.SetActive (false);
+		} else {
+			Chan.SetActive (true);
+		}
+
+		// A skill button shows exactly when that skill's cooldown timer has reached its maximum.
+		if (player.t1 >= player.max1) {
+			b1.SetActive (true);
+		} else {
+			b1.SetActive (false);
+		} 
+		
+		if (player.t2 >= player.max2) {
+			b2.SetActive (true);
+		} else {
+			b2.SetActive (false);
+		} 
+		
+		if (player.t3 >= player.max3) {
+			b3.SetActive (true);
+		} else {
+			b3.SetActive (false);
+		} 
+		
+	}
+
+	public void cLeft()
+	{
+		player.Left();
+	}
+
+	public void cRight()
+	{
+		player.Right();
+	}
+
+	public void cThoi()
+	{
+		player.Thooi ();
+	}
+	
+	public void dJumpp ()
+	{
+		player.JuMp();
+	}
+
+	public void eAttackkkk ()
+	{
+		player.ATTACKK();
+	}
+
+	public void fHoi ()
+	{
+		player.HoiSkil ();
+	}
+
+	public void gThoiHoi ()
+	{
+		player.ThoiHoi ();
+	}
+
+	public void hSkill1 ()
+	{
+		player.Skill1();
+	}
+
+	public void iSkill2 ()
+	{
+		player.Skill2();
+	}
+
+	public void kSkill3 ()
+	{
+		player.Skill3 ();
+	}
+}

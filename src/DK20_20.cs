@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Touch panel for the OrochimJo player. It forwards button presses and shows b1..b3 when the
+/// matching cooldown is ready.
+/// </summary>
+public class DK20_20 : MonoBehaviour {
+  public OrochimJo player;
+	public GameObject b1;
+	public GameObject b2;
+	public GameObject b3;
+	public GameObject Chan;
+	float a;
+	float b;
+	float c;
+	float aMax;
+	float bMax;
+	float cMax;
+	// Use this for initialization
+	void Start () {
+		// Only the locally owned panel stays active, and an inactive panel's Update never runs.
+		if(GetComponent<NetworkView>().isMine) {
+			gameObject.SetActive(true);
+		} else {
+			gameObject.SetActive(false);
+		}
+	 player = FindObjectOfType<OrochimJo>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (player == null) {
+			player = FindObjectOfType<OrochimJo>();
+		}
+		// Controls hide only when paused or when the player's health is gone. There is no enemy
+		// check here.
+		if (Time.timeScale == 0 || player.mau<=0) {
+			Chan.SetActive (false);
+		} else {
+			Chan.SetActive (true);
+		}
+		if (player.t1 >= player.max1) {
+			b1.SetActive (true);
+		} else {
+			b1.SetActive (false);
+		}
+		if (player.t2 >= player.max2) {
+			b2.SetActive (true);
+		} else {
+			b2.SetActive (false);
+		}
+		if (player.t3 >= player.max3) {
+			b3.SetActive (true);
+		} else {
+			b3.SetActive (false);
+		}
+	}
+
+
+	public void cLeft(){
+	  player.Left();
+	}
+	public void cRight(){
+	  player.Right();
+	}
+	public void cThoi(){
+	  player.Thooi();
+	}
+	public void dJumpp(){
+	  player.JuMp();
+	}
+	public void eAttackkkk(){
+	  player.ATTACKK();
+	}
+	public void fHoi(){
+		player.HoiSkil ();
+	}
+	public void gThoiHoi(){
+		player.ThoiHoi ();
+	}
+	public void hSkill1(){
+		player.Skill1 ();
+	}
+	public void iSkill2(){
+		player.Skill2 ();
+	}
+	public void kSkill3(){
+		player.Skill3 ();
+	}
+}

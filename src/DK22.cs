@@ -1,0 +1,106 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch panel for the TobiramHo fighter. The buttons forward to its methods, and b1..b3 show which
+/// skills are ready.
+/// </summary>
+public class DK22 : MonoBehaviour {
+
+	public TobiramHo player;
+	public GameObject b1;
+	public GameObject b2;
+	public GameObject b3;
+	public GameObject Chan;
+
+	GameObject En;
+	private float a;
+	private float b;
+	private float c;
+	private float aMax;
+	private float bMax;
+	private float cMax;
+
+	// Use this for initialization
+	void Start () {
+		// Only the owning peer keeps this panel active.
+		if (GetComponent<NetworkView> ().isMine) {
+			gameObject.SetActive (true);
+		} else
+			gameObject.SetActive (false);
+		player = FindObjectOfType <TobiramHo>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (En == null) {
+			En = GameObject.FindGameObjectWithTag ("ene");
+		}
+		if (player == null) {
+			player = FindObjectOfType <TobiramHo>();
+		}
+		// Controls are hidden while paused, when no enemy exists, or once the fighter's health
+		// reaches zero.
+		if (Time.timeScale == 0 || En == null || player.mau <= 0) {
+			Chan.SetActive (false);
+		} else {
+			Chan.SetActive (true);
+		}
+		if (player.t1 >= player.max1) {
+			b1.SetActive (true);
+		} else {
+			b1.SetActive (false);
+		}
+		if (player.t2 >= player.max2) {
+			b2.SetActive (true);
+		} else {
+			b2.SetActive (false);
+		}
+		if (player.t3 >= player.max3) {
+			b3.SetActive (true);
+		} else {
+			b3.SetActive (false);
+		}
+	}
+
+	public void cLeft(){
+		player.Left ();
+	}
+
+	public void cRight(){
+		player.Right ();
+	}
+
+	public void cThoi(){
+		player.Thooi ();
+	}
+
+	public void dJumpp(){
+		player.JuMp ();
+	}
+
+	public void eAttackkkk(){
+		player.ATTACKK ();
+	}
+
+	public void fHoi(){
+		player.HoiSkil ();
+	}
+
+	public void gThoiHoi(){
+		player.ThoiHoi ();
+	}
+
+	public void hSkill1(){
+		player.Skill1 ();
+	}
+
+	public void iSkill2(){
+		player.Skill2 ();
+	}
+
+	public void kSkill3(){
+		player.Skill3 ();
+	}
+
+
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+
+/// <summary>
+/// Same panel for KilBeJo, but without the enemy check.
+/// </summary>
+public class DK29_29 : MonoBehaviour {
+
+	public KilBeJo player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+
+    float a, b, c;
+    float aMax, bMax, cMax;
+	
+	void Start () {
+
+        if (GetComponent<NetworkView>().isMine)
+        {
+            this.gameObject.SetActive(true);
+        }else this.gameObject.SetActive(false);
+		player = FindObjectOfType<KilBeJo>();
+        
+	}
+	
+
+	void Update () {
+        if (player == null)
+        {
+            player = FindObjectOfType<KilBeJo>();
+        }
+        // The controls are hidden while paused or when player.mau is 0 or below.
+        if (Time.timeScale == 0 || player.mau <=0)
+        {
+            Chan.SetActive(false);
+        }
+        else Chan.SetActive(true);
+        // Each b object is shown while the matching t has reached its max.
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }else b1.SetActive(false);
+
+
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }else b2.SetActive(false);
+
+
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }else b3.SetActive(false);
+        
+
+
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp(); 
+     }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    
+   
+    public void fHoi()
+    {
+        player.HoiSkil();
+    }
+    public void gThoiHoi()
+    {
+        player.ThoiHoi();
+    }
+    
+    
+   
+	public void hSkill1()
+	{
+		player.Skill1();
+	}
+
+
+	public void iSkill2()
+	{
+		player.Skill2();
+	}
+
+
+	public void kSkill3()
+	{
+		player.Skill3();
+	}
+}
