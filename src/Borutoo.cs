@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 /// <summary>
 /// Player fighter driven by UI button callbacks. L and R stay set until Thooi clears them.

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts;
 
 public class Control12 : MonoBehaviour
 {

@@ -5,8 +5,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms.GameCenter;
 public class Control14 : MonoBehaviour {
     public Sasorii player;
     public GameObject b1, b2, b3, Chan;

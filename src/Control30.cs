@@ -1,10 +1,5 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.Advertisements;
-using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -4,7 +4,6 @@
  * the Chan group and three skill-ready indicators.
  */
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class DK9 : MonoBehaviour

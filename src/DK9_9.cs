@@ -3,7 +3,6 @@
  * Unlike DK9, it shows Chan without waiting for an enemy to exist.
  */
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public class DK9_9 : MonoBehaviour

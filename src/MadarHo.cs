@@ -9,7 +9,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using UnityEngine.Advertisements;//quang cao
 
 public class MadarHo : MonoBehaviour {
 	Rigidbody2D mybody ;//RIgi

@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms;
 
 public class OnokiJo : MonoBehaviour {
  

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class TienLennn : MonoBehaviour
 {
@@ -6,6 +7,7 @@ public class TienLennn : MonoBehaviour
     public GameObject[] but;
 
     public float l;
+    public string tenn;
 
     // Start is called before the first frame update
     void Start()
@@ -32,5 +34,15 @@ public class TienLennn : MonoBehaviour
     void Update()
     {
         l = Len;
+    }
+
+    /// <summary>
+    /// Stage button handler: stores the stage number in "sprit", which ResulImpos reads to unlock
+    /// the next one, and loads the stage scene named in tenn.
+    /// </summary>
+    public void ChonMan(int man)
+    {
+        PlayerPrefs.SetInt("sprit", man);
+        SceneManager.LoadScene(tenn);
     }
 }

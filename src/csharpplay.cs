@@ -12,7 +12,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts;
 
 /// <summary>
 /// Fighter bound to the health bar tagged "Mau". Its cooldown clocks stay frozen until an object
