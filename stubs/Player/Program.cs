@@ -122,6 +122,7 @@ public static class Program
         GameObject g when g => $"{g.name} ({(g.activeInHierarchy ? "active" : "inactive")})",
         UnityEngine.Object o when !o => "null",
         float x => x.ToString("0.###", CultureInfo.InvariantCulture),
+        LayerMask m => m.value.ToString(),
         string s => s,
         IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Show)) + "]",
         null => "null",

@@ -80,10 +80,15 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Scripts()) Send(b, name);
         }
 
+        static string lastError;
+
+        /// <summary>Logs a script's exception, a repeat of the one before only once.</summary>
         static void Fail(Exception e)
         {
             Errors.Add(e);
-            Log($"exception: {e.GetType().Name}: {e.Message}{e.StackTrace?.Split('\n').FirstOrDefault(l => !l.Contains(" UnityEngine."))}");
+            string text = $"exception: {e.GetType().Name}: {e.Message}{e.StackTrace?.Split('\n').FirstOrDefault(l => !l.Contains(" UnityEngine."))}";
+            if (text != lastError) Log(text);
+            lastError = text;
         }
 
         /// <summary>Runs a coroutine up to its next yield; false when it has finished.</summary>

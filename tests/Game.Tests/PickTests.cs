@@ -46,3 +46,21 @@ public class PickTests : Play
         Assert.True(GameMana.stat);
     }
 }
+
+public class TeamTests : Play
+{
+    [Fact]
+    public void LockedPirateShowsBlankAndCannotBePicked()
+    {
+        Run("scene Team", "wait 0.1", "click TeamPirate.con1", "wait 0.1");
+        TeamPirate team = Find<TeamPirate>();
+        Assert.Equal(0, PlayerPrefs.GetInt("pla1"));
+        Assert.Same(team.ui, team.Pirat[0].GetComponent<UnityEngine.UI.Image>().sprite);
+        PlayerPrefs.SetInt("pirate0", 1);
+        Run("scene Team", "wait 0.1", "click TeamPirate.con1", "click TeamPirate.con2", "wait 0.1");
+        team = Find<TeamPirate>();
+        Assert.Equal(1, PlayerPrefs.GetInt("pla1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("pla11"));
+        Assert.Same(team.spi[0], team.Pirat[0].GetComponent<UnityEngine.UI.Image>().sprite);
+    }
+}
