@@ -80,15 +80,14 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Scripts()) Send(b, name);
         }
 
-        static string lastError;
+        static readonly HashSet<string> logged = new HashSet<string>();
 
-        /// <summary>Logs a script's exception, a repeat of the one before only once.</summary>
+        /// <summary>Logs a script's exception, each distinct one once a scene.</summary>
         static void Fail(Exception e)
         {
             Errors.Add(e);
             string text = $"exception: {e.GetType().Name}: {e.Message}{e.StackTrace?.Split('\n').FirstOrDefault(l => !l.Contains(" UnityEngine."))}";
-            if (text != lastError) Log(text);
-            lastError = text;
+            if (logged.Add(text)) Log(text);
         }
 
         /// <summary>Runs a coroutine up to its next yield; false when it has finished.</summary>
@@ -171,6 +170,7 @@ namespace UnityEngine
             routines.Clear();
             invokes.Clear();
             destroys.Clear();
+            logged.Clear();
             Physics2D.Reset();
             if (!scenes.TryGetValue(name, out Action build))
             {
