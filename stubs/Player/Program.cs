@@ -49,7 +49,7 @@ public static class Program
             {
                 case "scene":
                     SceneManager.LoadScene(rest);
-                    Engine.LoadPending();
+                    Loaded();
                     output.WriteLine($"scene {SceneManager.GetActiveScene().name}");
                     break;
                 case "wait":
@@ -86,6 +86,12 @@ public static class Program
         }
     }
 
+    /// <summary>A scene that a command asked for is built and shows its first frame, as a user sees it.</summary>
+    static void Loaded()
+    {
+        if (Engine.LoadPending()) Engine.Frame();
+    }
+
     /// <summary>The first active script of a type of the game or the engine.</summary>
     static Type Find(string name) => Scenes.Script(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name);
 
@@ -102,7 +108,7 @@ public static class Program
         if (m == null) { output.WriteLine($"error: no method {w[0]}"); return; }
         object[] args = m.GetParameters().Length == 1 ? new object[] { int.Parse(w[1]) } : new object[0];
         Engine.Send(target, tm[1], args);
-        Engine.LoadPending();
+        Loaded();
         output.WriteLine($"clicked {w[0]}");
     }
 
@@ -110,11 +116,13 @@ public static class Program
     {
         string[] tf = rest.Split('.');
         Type type = tf.Length == 2 ? Find(tf[0]) : null;
-        FieldInfo f = type?.GetField(tf[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
-        if (f == null) { output.WriteLine($"error: no field {rest}"); return; }
-        object owner = f.IsStatic ? null : FirstOf(type);
-        if (!f.IsStatic && owner == null) { output.WriteLine($"error: no active {tf[0]}"); return; }
-        output.WriteLine($"{rest} = {Show(f.GetValue(owner))}");
+        const BindingFlags all = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        MemberInfo m = type?.GetField(tf[1], all) ?? (MemberInfo)type?.GetProperty(tf[1], all);
+        if (m == null) { output.WriteLine($"error: no field {rest}"); return; }
+        bool isStatic = m is FieldInfo f ? f.IsStatic : ((PropertyInfo)m).GetMethod.IsStatic;
+        object owner = isStatic ? null : FirstOf(type);
+        if (!isStatic && owner == null) { output.WriteLine($"error: no active {tf[0]}"); return; }
+        output.WriteLine($"{rest} = {Show(m is FieldInfo fi ? fi.GetValue(owner) : ((PropertyInfo)m).GetValue(owner))}");
     }
 
     static string Show(object v) => v switch

@@ -161,9 +161,9 @@ namespace UnityEngine
         }
 
         /// <summary>Builds a scene asked for by LoadScene: every scene object is dropped first.</summary>
-        public static void LoadPending()
+        public static bool LoadPending()
         {
-            if (pendingScene == null) return;
+            if (pendingScene == null) return false;
             string name = pendingScene;
             pendingScene = null;
             foreach (GameObject g in objects.ToList()) Remove(g);
@@ -175,10 +175,11 @@ namespace UnityEngine
             if (!scenes.TryGetValue(name, out Action build))
             {
                 Log($"no scene named {name}");
-                return;
+                return false;
             }
             SceneManagement.SceneManager.active = name;
             build();
+            return true;
         }
     }
 }
