@@ -63,8 +63,8 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
     static readonly Dictionary<string, float> defaults = new Dictionary<string, float>
     {
         ["speed"] = 10, ["jumpHigh"] = 12, ["max1"] = 3, ["max2"] = 5, ["max3"] = 8, ["MaxAttTimer"] = 0.3f,
-        ["hu1"] = 0.5f, ["hu2"] = 0.5f, ["hu"] = 1, ["MauMax"] = 100, ["maumax"] = 20, ["mauMax"] = 100,
-        ["ScaleX"] = 3, ["ScaleY"] = 3, ["jumpH"] = 8, ["a"] = 3, ["b"] = 3, ["chet"] = 2, ["gol"] = 5,
+        ["hu1"] = 1, ["hu2"] = 1, ["hu"] = 1, ["MauMax"] = 100, ["maumax"] = 20, ["mauMax"] = 100,
+        ["ScaleX"] = 3, ["ScaleY"] = 3, ["jumpH"] = 8, ["a"] = 3, ["b"] = 3, ["chet"] = 1, ["gol"] = 5,
     };
 
     public static Type Script(string name) => typeof(GameMana).Assembly.GetType(name);
@@ -243,7 +243,7 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
                     : f.Name == "stat" ? new Vector3() : new Vector3(0.3f, 0, 0);
                 f.SetValue(script, child.transform);
             }
-            else if (f.FieldType == typeof(GameObject)) f.SetValue(script, Effect(f.Name, side));
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(script, Effect(f.Name, side, type.Name));
             else if (f.FieldType == typeof(GameObject[])) f.SetValue(script, new GameObject[0]);
             else if (f.FieldType == typeof(LayerMask))
                 f.SetValue(script, (LayerMask)(1 << (f.Name == "mas" && ownGroundMask ? other : Ground)));
@@ -259,20 +259,21 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
                 f.SetValue(script, f.FieldType == typeof(int) ? (object)(int)v : v);
     }
 
-    /// <summary>A hit effect: a trigger box tagged danh on its side's hit layer that lasts a second,
-    /// carrying kamuii, CongRoi or Phong where its name fits one.</summary>
-    static GameObject Effect(string name, string side)
+    /// <summary>A hit effect: a trigger box tagged danh on its side's hit layer that lasts two
+    /// seconds, carrying kamuii (Kakashi's and Tobi's whirl), CongRoi or Phong where it fits one.</summary>
+    static GameObject Effect(string name, string side, string hero)
     {
         var g = new GameObject(name) { tag = "danh", layer = side == "pla" ? PlaHits : EneHits };
         g.transform.position = new Vector3(0, -2, 0);
         g.AddComponent<BoxCollider2D>().isTrigger = true;
         g.AddComponent<EffectLife>();
-        if (name == "Xoay" || name == "xoayy") g.AddComponent<kamuii>().k = side == "pla" ? 0 : 1;
+        if (name == "Xoay" && Heroes[3].Contains(hero) || name == "xoayy" && Heroes[20].Contains(hero))
+            g.AddComponent<kamuii>().k = side == "pla" ? 0 : 1;
         if (name == "cong" || name == "ConGg")
         {
-            g.transform.position = new Vector3(0, 6, 0);
+            g.transform.position = new Vector3(0, 2, 0);
             g.AddComponent<Rigidbody2D>();
-            g.AddComponent<CongRoi>().ice = Effect("ice", side);
+            g.AddComponent<CongRoi>().ice = Effect("ice", side, hero);
         }
         if (name == "Phon")
         {
@@ -299,8 +300,8 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
     }
 }
 
-/// <summary>Stand-in for an effect's own animation, which ends it: gone a second after it spawns.</summary>
+/// <summary>Stand-in for an effect's own animation, which ends it: gone two seconds after it spawns.</summary>
 public class EffectLife : MonoBehaviour
 {
-    void Start() => Destroy(gameObject, 1);
+    void Start() => Destroy(gameObject, 2);
 }

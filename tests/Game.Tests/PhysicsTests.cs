@@ -40,14 +40,15 @@ public class PhysicsTests : Play
         Run("wait 0.1");
         Assert.True(hero.hurt && hero.hurt1);
         Assert.True(HealthPla.Mau < mau);
-        Run("wait 0.6");
+        Run("wait 1.1");
         Assert.False(hero.hurt);
 
         GameObject box = Object.Instantiate(hit, hero.transform.position, Quaternion.identity);
         box.tag = "box";
-        Run("wait 0.9");
+        Run("wait 1.5");
         Assert.True(hero.hurt && hero.hurt2 && hero.die);
-        Run("wait 0.7");
+        Object.Destroy(box);
+        Run("wait 1.2");
         Assert.False(hero.hurt);
     }
 
