@@ -109,7 +109,7 @@ public static class Program
         object[] args = m.GetParameters().Length == 1 ? new object[] { int.Parse(w[1]) } : new object[0];
         Engine.Send(target, tm[1], args);
         Loaded();
-        output.WriteLine($"clicked {w[0]}");
+        output.WriteLine($"clicked {rest}");
     }
 
     static void Get(string rest, TextWriter output)

@@ -86,7 +86,10 @@ namespace UnityEngine
         static void Fail(Exception e)
         {
             Errors.Add(e);
-            string text = $"exception: {e.GetType().Name}: {e.Message}{e.StackTrace?.Split('\n').FirstOrDefault(l => !l.Contains(" UnityEngine."))}";
+            var frame = new System.Diagnostics.StackTrace(e, true).GetFrames().FirstOrDefault(f => f.GetMethod()?.DeclaringType?.Assembly != typeof(Engine).Assembly);
+            MethodBase m = frame?.GetMethod();
+            string text = $"exception: {e.GetType().Name}: {e.Message}" +
+                (m == null ? "" : $" at {m.DeclaringType?.Name}.{m.Name} ({System.IO.Path.GetFileName(frame.GetFileName())}:{frame.GetFileLineNumber()})");
             if (logged.Add(text)) Log(text);
         }
 

@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
+    public enum RPCMode { Others, All, AllBuffered }
 
     [AttributeUsage(AttributeTargets.Method)]
     public class RPC : Attribute { }
@@ -23,7 +23,7 @@ namespace UnityEngine
         /// AllBuffered (this peer is one of all); for Others no peer is here to run it.</summary>
         public void RPC(string name, RPCMode mode, params object[] args)
         {
-            if (mode == RPCMode.Others || mode == RPCMode.OthersBuffered || mode == RPCMode.Server) return;
+            if (mode == RPCMode.Others) return;
             foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToList())
             {
                 MethodInfo m = Engine.Method(b.GetType(), name);
