@@ -92,9 +92,10 @@ public static class Program
         if (Engine.LoadPending()) Engine.Frame();
     }
 
-    /// <summary>The first active script of a type of the game or the engine.</summary>
+    /// <summary>A type of the game, else of the engine (such as Network or Camera).</summary>
     static Type Find(string name) => Scenes.Script(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name);
 
+    /// <summary>The first active component of that type.</summary>
     static Component FirstOf(Type type) => Engine.Live().Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
 
     static void Click(string rest, TextWriter output)

@@ -14,10 +14,10 @@ namespace UnityEngine
         public float gravityScale = 1;
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        internal virtual (Vector2 min, Vector2 max) Bounds => (transform.position, transform.position);
+        internal abstract (Vector2 min, Vector2 max) Bounds { get; }
     }
 
     public class BoxCollider2D : Collider2D
