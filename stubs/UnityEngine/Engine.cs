@@ -33,7 +33,7 @@ namespace UnityEngine
         /// <summary>Scene objects that are active and not prefab templates.</summary>
         public static IEnumerable<GameObject> Live() => objects.Where(g => !g.template && g.activeInHierarchy);
 
-        static IEnumerable<MonoBehaviour> Scripts() =>
+        static List<MonoBehaviour> Scripts() =>
             Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 
         static bool Alive(Component c) => c && !c.gameObject.template && c.gameObject.activeInHierarchy;
@@ -112,7 +112,7 @@ namespace UnityEngine
             FrameCount++;
             Time.deltaTime = Step * Time.timeScale;
             time += Time.deltaTime;
-            List<MonoBehaviour> scripts = Scripts().ToList();
+            List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour b in scripts.Where(b => !b.started))
             {
                 b.started = true;

@@ -10,9 +10,16 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetFloat(string name, float value) => parameters[name] = value;
+
+        internal override Component Clone()
+        {
+            var a = (Animator)base.Clone();
+            a.parameters = new Dictionary<string, object>(parameters);
+            return a;
+        }
     }
 
     public class AudioSource : Behaviour
