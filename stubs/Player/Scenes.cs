@@ -63,7 +63,7 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
     static readonly Dictionary<string, float> defaults = new Dictionary<string, float>
     {
         ["speed"] = 10, ["jumpHigh"] = 12, ["max1"] = 3, ["max2"] = 5, ["max3"] = 8, ["MaxAttTimer"] = 0.3f,
-        ["hu1"] = 1, ["hu2"] = 1, ["hu"] = 1, ["MauMax"] = 100, ["maumax"] = 20, ["mauMax"] = 100,
+        ["hu1"] = 1, ["hu2"] = 1, ["hu"] = 1, ["MauMax"] = 100, ["maumax"] = 20,
         ["ScaleX"] = 3, ["ScaleY"] = 3, ["jumpH"] = 8, ["a"] = 3, ["b"] = 3, ["chet"] = 1, ["gol"] = 5,
     };
 
