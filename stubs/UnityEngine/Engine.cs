@@ -31,17 +31,17 @@ namespace UnityEngine
         public static int FrameCount { get; private set; }
 
         /// <summary>Scene objects that are active and not prefab templates.</summary>
-        public static IEnumerable<GameObject> Live() => objects.Where(g => !g.template && g.activeInHierarchy);
+        public static IEnumerable<GameObject> Live() => objects.Where(g => g.activeInHierarchy);
 
         static List<MonoBehaviour> Scripts() =>
             Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 
-        static bool Alive(Component c) => c && !c.gameObject.template && c.gameObject.activeInHierarchy;
+        static bool Alive(Component c) => c && c.gameObject.activeInHierarchy;
 
-        /// <summary>Makes a built object and its children a prefab template: never found, updated or touched.</summary>
+        /// <summary>Makes a built object and its children a prefab template: taken out of the scene, so never
+        /// found, updated or touched.</summary>
         public static GameObject Template(GameObject go)
         {
-            go.template = true;
             objects.Remove(go);
             foreach (Transform child in go.transform.children) Template(child.gameObject);
             return go;

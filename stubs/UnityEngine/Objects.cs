@@ -67,7 +67,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         internal bool activeSelf = true;
-        internal bool template;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; private set; }
 
