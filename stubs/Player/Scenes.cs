@@ -219,7 +219,7 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
     static GameObject[] SinglePads() => Enumerable.Range(1, 37).Select(k => Pad(Pads(k)[0], true)).ToArray();
 
     /// <summary>A fighter: body, box, animator, sound and network view; each Transform field a
-    /// child (ce at the feet), each GameObject field a hit effect of its side.</summary>
+    /// child with its own sound (ce at the feet), each GameObject field a hit effect of its side.</summary>
     public static GameObject Fighter(Type type, string side, Vector3 at)
     {
         int layer = side == "pla" ? PlaSide : EneSide, other = side == "pla" ? EneSide : PlaSide;
@@ -239,6 +239,7 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
             {
                 var child = new GameObject(f.Name) { layer = layer };
                 child.transform.parent = g.transform;
+                child.AddComponent<AudioSource>();
                 child.transform.localPosition = f.Name == "ce" ? new Vector3(0, -0.3f, 0) : f.Name == "attt" ? new Vector3(0.6f, 0, 0)
                     : f.Name == "stat" ? new Vector3() : new Vector3(0.3f, 0, 0);
                 f.SetValue(script, child.transform);

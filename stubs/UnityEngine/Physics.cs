@@ -99,14 +99,20 @@ namespace UnityEngine
                     {
                         var (b, s) = (box.Bounds, wall.Bounds);
                         p = body.transform.position;
-                        if (axis == 0)
+                        float[] push = { s.min.x - b.max.x, s.max.x - b.min.x, s.min.y - b.max.y, s.max.y - b.min.y };
+                        Vector2 moved = axis == 0 ? new Vector2(d, 0) : new Vector2(0, d);
+                        // A move into the box stops at its face; an overlap that this move did not cause
+                        // (a box grown or placed inside) goes out the shortest way.
+                        int side = Overlap((b.min - moved, b.max - moved), s, -0.0001f)
+                            ? Enumerable.Range(0, 4).OrderBy(i => Math.Abs(push[i])).First() : axis * 2 + (d > 0 ? 0 : 1);
+                        if (side < 2)
                         {
-                            body.transform.position = new Vector3(p.x + (d > 0 ? s.min.x - b.max.x : s.max.x - b.min.x), p.y, p.z);
+                            body.transform.position = new Vector3(p.x + push[side], p.y, p.z);
                             body.velocity.x = 0;
                         }
                         else
                         {
-                            body.transform.position = new Vector3(p.x, p.y + (d > 0 ? s.min.y - b.max.y : s.max.y - b.min.y), p.z);
+                            body.transform.position = new Vector3(p.x, p.y + push[side], p.z);
                             body.velocity.y = 0;
                         }
                     }

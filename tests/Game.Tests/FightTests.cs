@@ -67,16 +67,16 @@ public class FightTests : Play
     [Fact]
     public void EveryHeroSpawnsInEachFormAndTakesEachPadButton()
     {
-        string[] buttons = { "cLeft", "cRight", "cThoi", "dJumpp", "eAttackkkk", "fHoi", "gThoiHoi", "hSkill1", "iSkill2", "kSkill3" };
         for (int k = 1; k <= 37; k++)
         {
             Fight(k, k, k % 37 + 1);
-            Run("wait 2.8");
+            Run("wait 2.8", "wait 8"); // every cooldown full
             string[] hero = Scenes.Heroes[k - 1];
             Assert.NotNull(FirstOf(hero[Scenes.Player]));
             Assert.NotNull(FirstOf(Scenes.Heroes[k % 37][Scenes.Ally]));
             Assert.NotNull(FirstOf(hero[Scenes.Opponent]));
-            foreach (string b in buttons) Run($"click Control{k}.{b}", "wait 0.3");
+            PressEach("Control" + k);
+            AssertInArena();
             Assert.DoesNotContain("error", Output.ToString());
         }
         // CameraMove looks for the "pla" fighter before the first one has spawned.

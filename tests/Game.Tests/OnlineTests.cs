@@ -85,16 +85,18 @@ public class OnlineTests : Play, IDisposable
     [Fact]
     public void EveryOnlineHeroSpawnsOnBothSidesAndTakesEachPadButton()
     {
-        string[] buttons = { "cLeft", "cRight", "cThoi", "dJumpp", "eAttackkkk", "fHoi", "gThoiHoi", "hSkill1", "iSkill2", "kSkill3" };
         for (int k = 1; k <= 37; k++)
         {
             string[] pads = Scenes.Pads(k);
             Host(k, "r" + k);
-            Run("wait 2.1");
-            foreach (string b in buttons) Run($"click {pads[1]}.{b}", "wait 0.3");
+            // With no opponent in this process, the host's cooldowns fill only while charging.
+            Run("wait 2.1", $"click {pads[1]}.fHoi", "wait 4", $"click {pads[1]}.gThoiHoi");
+            PressEach(pads[1]);
+            AssertInArena();
             Join("r" + k);
-            Run("wait 2.1");
-            foreach (string b in buttons) Run($"click {pads[2]}.{b}", "wait 0.3");
+            Run("wait 2.1", "wait 8");
+            PressEach(pads[2]);
+            AssertInArena();
             Assert.NotNull(Engine.Live().FirstOrDefault(g => g.name == Scenes.Heroes[k - 1][Scenes.Joiner]));
             MasterServer.ProcessId = self;
             Run("click NetworkManager.DIS");

@@ -32,4 +32,19 @@ public abstract class Play
     }
 
     protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    protected static readonly string[] Buttons = { "cLeft", "cRight", "cThoi", "dJumpp", "eAttackkkk", "fHoi", "gThoiHoi", "hSkill1", "iSkill2", "kSkill3" };
+
+    /// <summary>Presses each of a pad's buttons in turn, giving a skill the time to end before the next.</summary>
+    protected void PressEach(string pad)
+    {
+        foreach (string b in Buttons) Run($"click {pad}.{b}", b.Contains("Skill") ? "wait 3" : "wait 0.3");
+    }
+
+    /// <summary>Every fighter of the scene stands between the walls and not below the ground.</summary>
+    protected static void AssertInArena()
+    {
+        foreach (GameObject g in Engine.Live().Where(g => (g.tag == "pla" || g.tag == "ene") && g.GetComponent<Rigidbody2D>() != null))
+            Assert.True(Mathf.Abs(g.transform.position.x) < 10 && g.transform.position.y > -3, $"{g.name} at {g.transform.position}");
+    }
 }
