@@ -13,7 +13,8 @@ public static class Scenes
     /// <summary>Layers: the ground, each side's fighters and each side's hits.</summary>
     public const int Ground = 8, PlaSide = 9, EneSide = 10, PlaHits = 11, EneHits = 12;
 
-    /// <summary>Hero k (HEROES.md): player, ally, computer opponent, online host and online joiner scripts.</summary>
+    /// <summary>The hero table: line k is hero k as the pick screens and spawners number it (prefab
+    /// index k-1), with its player, ally, computer opponent, online host and online joiner scripts.</summary>
     public static readonly string[][] Heroes = @"Narutoo NarutoPl NarutoEn NaruAHo NaruAJo
 Sasukke SasukkPl SasukkEn SasukeHo SasukeJo
 SakuR SakurPLa SakurEn SakuraHo SakuraJo
@@ -204,13 +205,15 @@ Kaguyya KaguyyaP KaguyyaE KaguyaHo KaguyaJo".Split('\n').Select(l => l.Trim().Sp
         (s.width, s.height) = (16, 9);
     }
 
-    /// <summary>The first pick with its pad, the other picks as allies, and the wanted minions.</summary>
+    /// <summary>The first pick with its pad, the other picks as allies, and what the scene holds on the
+    /// other side: the minions and one computer opponent (hero 8), who alone lowers HealthEne when hurt.</summary>
     static void Wanted()
     {
         FightWanted w = Add<FightWanted>("FightWanted");
         (w.play, w.playy, w.Contr, w.Sum) = (Fighters(Player, "pla"), Fighters(Ally, "pla"), SinglePads(), Point("Sum", -5));
         Fighter(typeof(Enemy), "ene", new Vector3(4, 0, 0));
         Fighter(typeof(Enemmy), "ene", new Vector3(7, 0, 0));
+        Fighter(Script(Heroes[7][Opponent]), "ene", new Vector3(5, 0, 0));
     }
 
     static GameObject[] Fighters(int form, string side) =>

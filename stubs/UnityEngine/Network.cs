@@ -72,9 +72,16 @@ namespace UnityEngine
         public static int ProcessId = Environment.ProcessId;
         static HostData[] polled = new HostData[0];
 
+        /// <summary>The rooms whose host process still runs: a host that ended leaves no room.</summary>
         static List<HostData> Read() => !File.Exists(HostListFile) ? new List<HostData>() :
             File.ReadAllLines(HostListFile).Select(l => l.Split('\t')).Where(f => f.Length == 3)
-                .Select(f => new HostData { gameType = f[0], gameName = f[1], owner = int.Parse(f[2]) }).ToList();
+                .Select(f => new HostData { gameType = f[0], gameName = f[1], owner = int.Parse(f[2]) }).Where(h => Running(h.owner)).ToList();
+
+        static bool Running(int processId)
+        {
+            try { using (System.Diagnostics.Process.GetProcessById(processId)) return true; }
+            catch (ArgumentException) { return false; }
+        }
 
         static void Write(IEnumerable<HostData> rooms) =>
             File.WriteAllLines(HostListFile, rooms.Select(h => $"{h.gameType}\t{h.gameName}\t{h.owner}"));

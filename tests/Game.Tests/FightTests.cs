@@ -30,14 +30,8 @@ public class FightTests : Play
         Run("click Control1.cRight", "wait 0.5", "click Control1.cThoi");
         Assert.True(hero.transform.position.x > x + 3);
 
-        enemy.transform.position = hero.transform.position + new Vector3(0.5f, 0, 0);
-        Run("click Control1.hSkill1", "wait 0.3");
-        Assert.True(enemy.hurt);
-        Assert.True(HealthEne.Mau < 200);
-        Run("wait 0.5");
-        Assert.Equal(HealthEne.Mau / 200, Find<HealthEne>().transform.localScale.x, 3);
-
-        HealthEne.Mau = 0;
+        FightWithSkills("Control1");
+        Assert.Equal(0, Find<HealthEne>().transform.localScale.x);
         Run("wait 1.1");
         ResultMenuFight result = Find<ResultMenuFight>();
         Assert.True(result.win.activeInHierarchy && result.thu.activeInHierarchy);

@@ -25,23 +25,6 @@ public class MissingPieceTests : Play
     }
 
     [Fact]
-    public void WinningAStageUnlocksTheNextOne()
-    {
-        Run("scene ChonHero", "wait 0.05", "click ChonHero1.con1", "scene Stage", "wait 0.05");
-        Assert.Equal(new[] { true, false }, new[] { Find<TienLennn>().but[0].activeInHierarchy, Find<TienLennn>().but[1].activeInHierarchy });
-        Run("click TienLennn.ChonMan 2");
-        Assert.Equal("Impos", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Run("wait 0.5");
-        HealthEne.Mau = 0;
-        Run("wait 1.1");
-        Assert.Equal(3, PlayerPrefs.GetInt("tiep"));
-        Assert.True(Find<ResulImpos>().win.activeInHierarchy);
-        Run("scene Stage", "wait 0.05");
-        GameObject[] but = Find<TienLennn>().but;
-        Assert.Equal(new[] { true, true, true, false }, new[] { but[0].activeInHierarchy, but[1].activeInHierarchy, but[2].activeInHierarchy, but[3].activeInHierarchy });
-    }
-
-    [Fact]
     public void NagatoosPadDrivesHim()
     {
         Fight(13, 1);

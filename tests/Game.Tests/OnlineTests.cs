@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -67,6 +68,17 @@ public class OnlineTests : Play, IDisposable
         Run("click NetworkManager.DIS");
         Assert.False(Network.isServer || Network.isClient);
         Assert.DoesNotContain("phong1", File.ReadAllText(rooms));
+
+        // A host whose process has ended leaves no room to join.
+        using (Process ended = Process.Start("true"))
+        {
+            ended.WaitForExit();
+            MasterServer.ProcessId = ended.Id;
+        }
+        Host(26, "phong3");
+        Assert.Contains("phong3", File.ReadAllText(rooms));
+        Join("phong3");
+        Assert.Contains("error: no button phong3", Output.ToString());
     }
 
     [Fact]

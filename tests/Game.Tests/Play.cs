@@ -41,6 +41,14 @@ public abstract class Play
         foreach (string b in Buttons) Run($"click {pad}.{b}", b.Contains("Skill") ? "wait 3" : "wait 0.3");
     }
 
+    /// <summary>Fights with the pad's skills and attack, a quarter second apart, until a side is down
+    /// (at most five minutes).</summary>
+    protected void FightWithSkills(string pad)
+    {
+        string[] buttons = { "hSkill1", "iSkill2", "kSkill3", "eAttackkkk" };
+        for (int i = 0; i < 1200 && HealthPla.Mau > 0 && HealthEne.Mau > 0; i++) Run($"click {pad}.{buttons[i % 4]}", "wait 0.25");
+    }
+
     /// <summary>Every fighter of the scene stands between the walls and not below the ground.</summary>
     protected static void AssertInArena()
     {

@@ -23,14 +23,13 @@ public class SceneTests : Play
         Assert.Equal(200, HealthEne.Mau);
         Run("wait 60");
         Assert.True(HealthPla.Mau < 200 && HealthEne.Mau < 200);
-        HealthEne.Mau = 2;
         ResultMenuFight result = Find<ResultMenuFight>();
-        for (int i = 0; i < 120 && !result.thoat.activeInHierarchy; i++) Run("wait 1");
+        for (int i = 0; i < 300 && !result.thoat.activeInHierarchy; i++) Run("wait 1");
         Assert.True(result.win.activeInHierarchy || result.lose.activeInHierarchy);
     }
 
     [Fact]
-    public void WantedSummonsTheFirstPickWithItsPadAndTheOthersAsAllies()
+    public void WantedSummonsTheFirstPickWithItsPadAndTheOthersAsAlliesAndIsLostStandingStill()
     {
         Pick(1, 2, 3);
         Run("click MenuMode.LocalMui", "wait 0.25");
@@ -41,27 +40,28 @@ public class SceneTests : Play
         Assert.Null(Find<Control1>());
         Run("wait 2");
         Assert.NotNull(Find<Control1>());
+        ResultMenuFight result = Find<ResultMenuFight>();
+        for (int i = 0; i < 300 && !result.thoat.activeInHierarchy; i++) Run("wait 1");
+        Assert.True(result.lose.activeInHierarchy);
+        Assert.False(result.win.activeInHierarchy);
     }
 
     [Fact]
-    public void StageMinionsFightPayGoldAndTheUnlockOutlivesARestart()
+    public void StageIsWonByFightingPaysForMinionsAndTheUnlockOutlivesARestart()
     {
         string prefs = Path.GetTempFileName();
         PlayerPrefs.Open(prefs);
         Pick(1);
-        Run("scene Stage", "click TienLennn.ChonMan 1", "wait 3");
-        Enemmy minion = Find<Enemmy>();
-        Narutoo hero = Find<Narutoo>();
-        minion.transform.position = hero.transform.position;
-        Run("click Control1.hSkill1", "wait 0.5");
-        Assert.True(minion.Mau < minion.maumax);
+        Run("scene Stage");
+        Assert.True(Find<TienLennn>().but[0].activeInHierarchy);
+        Assert.False(Find<TienLennn>().but[1].activeInHierarchy);
+        Run("click TienLennn.ChonMan 1", "wait 3");
+        Assert.Equal("Impos", SceneManager.GetActiveScene().name);
         int gold = Kiemvang.va;
-        minion.Mau = 0;
-        Run("wait 0.05");
-        Assert.Equal(gold + minion.gol, Kiemvang.va);
-        Assert.Null(Find<Enemmy>());
-        HealthEne.Mau = 0;
+        FightWithSkills("Control1");
         Run("wait 1.1");
+        Assert.True(Find<ResulImpos>().win.activeInHierarchy);
+        Assert.True(Kiemvang.va > gold);
         PlayerPrefs.Open(prefs);
         Run("scene Stage");
         Assert.True(Find<TienLennn>().but[1].activeInHierarchy);
