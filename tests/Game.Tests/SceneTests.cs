@@ -23,6 +23,7 @@ public class SceneTests : Play
         Assert.Equal(200, HealthEne.Mau);
         Run("wait 60");
         Assert.True(HealthPla.Mau < 200 && HealthEne.Mau < 200);
+        Assert.Equal(HealthEne.Mau / 200, Find<HealthEne>().transform.localScale.x, 0.001f);
         ResultMenuFight result = Find<ResultMenuFight>();
         for (int i = 0; i < 300 && !result.thoat.activeInHierarchy; i++) Run("wait 1");
         Assert.True(result.win.activeInHierarchy || result.lose.activeInHierarchy);
