@@ -371,8 +371,8 @@ public class BorutoHo : MonoBehaviour {
 	//va cham
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			// Buffered, so the hit sound also reaches peers that join later.
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			// Plays the hit sound on all connected peers.
+			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.All);
 						hurt = true;
 						hurt1 = true;
 			// The integer range excludes 9, giving 1 to 8, so a 1 in 8 chance of a launch
