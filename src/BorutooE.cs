@@ -131,13 +131,16 @@ public class BorutooE : MonoBehaviour
 
         // A new coroutine starts every frame and each one flips the facing 0.5 s later. Facing
         // therefore trails the target's side by half a second, with many flips pending at once.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
 
         if (ground)
