@@ -79,11 +79,11 @@ public class DedaraJo : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		GetComponent<NetworkView>().RPC("Mauu",RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 		if (GetComponent<NetworkView>().isMine) {
 			// Only the owner broadcasts animation state, and every peer applies it through Aniim.
 			// The argument order must match Aniim's parameters.
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		// ground is recomputed after the Aniim RPC, so the animation state sent this frame carries
 		// the previous frame's ground value.
