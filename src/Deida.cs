@@ -63,7 +63,7 @@ public class Deida : MonoBehaviour {
 		Aniim();
 
 		ground = Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
-		if(!hurt && !dinh && !die)
+		if(!hurt && !dinh && !die && !chet)
 		{
 			if(L)
 			{
