@@ -119,11 +119,11 @@ public class DeidaEn : MonoBehaviour {
 		}
 		ground = Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
 
-		if(transform.position.x> plaa[m].transform.position.x)
+		if(plaa.Length > 0 && transform.position.x> plaa[m].transform.position.x)
 		{
 			StartCoroutine(Xooay1()); 	
 		}
-		else
+		else if(plaa.Length > 0)
 		{
 			StartCoroutine(Xooay2()); 	
 		}
