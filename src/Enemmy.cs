@@ -58,11 +58,11 @@ public class Enemmy : MonoBehaviour
         // localScale.x is set 0.5 s after each frame's check, so facing trails the player by half
         // a second. Its sign then drives walking, lunging and projectile flipping; with ScaleX > 0
         // the enemy moves toward the player.
-        if (plaa.transform.position.x > transform.position.x)
+        if (plaa != null && plaa.transform.position.x > transform.position.x)
         {
             StartCoroutine(XOay1());
         }
-        else
+        else if (plaa != null)
         {
             StartCoroutine(XOay());
         }
