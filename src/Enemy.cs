@@ -60,7 +60,10 @@ public class Enemy : MonoBehaviour
         Aniim();                                      //chayHamAn
         // Facing lags the player by 0.5 s, and the sign of localScale.x sets walking and lunge
         // direction.
-        if(plaa.transform.position.x > transform.position.x)
+        if(plaa == null)
+        {
+        }
+        else if(plaa.transform.position.x > transform.position.x)
         {
             StartCoroutine(XOay1());
         }
