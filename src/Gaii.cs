@@ -43,6 +43,7 @@ public class Gaii : MonoBehaviour
 
     int c=0;
     float a=0, b = 0.5f;
+    float speedGoc, jumpHighGoc;
     void Start()
     {
         t1 = 0;
@@ -50,6 +51,8 @@ public class Gaii : MonoBehaviour
         t3 = 0;
         mybody = GetComponent<Rigidbody2D>();
         myanim = GetComponent<Animator>();
+        speedGoc = speed;
+        jumpHighGoc = jumpHigh;
     }
 
     // Update is called once per frame
@@ -206,8 +209,8 @@ public class Gaii : MonoBehaviour
             demSkil2 = 0;
         }
 
-        // Without SS the player is rooted for 1 s, then speed and jumpHigh are set to the fixed 10
-        // and 12, overwriting any Inspector values. With SS the skill lasts 2 s and does not root.
+        // Without SS the player is rooted for 1 s, then speed and jumpHigh are restored to the
+        // values they had at Start. With SS the skill lasts 2 s and does not root.
         if (sk3 == true)
         {
             demSkil3 += Time.deltaTime;
@@ -217,8 +220,8 @@ public class Gaii : MonoBehaviour
                 jumpHigh = 0;
                 if (demSkil3 > 1)
                 {
-                    speed = 10;
-                    jumpHigh = 12;
+                    speed = speedGoc;
+                    jumpHigh = jumpHighGoc;
                     demSkil3 = 0;
                     sk3 = false;
                 }
