@@ -117,6 +117,7 @@ public class GaiiEn : MonoBehaviour
         // A new coroutine is started every frame. The flip lands 0.5 s later, so the facing trails
         // the target. The sign of localScale.x is the facing read by movement, attacks and spawned
         // projectiles.
+        if (plaa.Length > 0)
         if (transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
