@@ -167,12 +167,12 @@ public class GaiiHo : MonoBehaviour {
 				// chance per frame. Over 1.5 s at 60 fps, that averages about 18 projectiles.
 				int so = Random.Range (1, 6);
 				if (so == 3) {
-					GetComponent<NetworkView> ().RPC ("SK22", RPCMode.AllBuffered);
+					GetComponent<NetworkView> ().RPC ("SK22", RPCMode.All);
 				}
 			} else {
 				int so = Random.Range (1, 6);
 				if (so == 3) {
-					GetComponent<NetworkView> ().RPC ("SKK2", RPCMode.AllBuffered);
+					GetComponent<NetworkView> ().RPC ("SKK2", RPCMode.All);
 				}
 			}
 			demSkil2 += Time.deltaTime;
@@ -406,7 +406,7 @@ public class GaiiHo : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau ();
 			hurt = true;
 			hurt1 = true;
 			// Values 1 to 8: one hit in eight launches the fighter up and away (die). Other hits
