@@ -221,7 +221,7 @@ public class GaiiJo : MonoBehaviour
                 int iu = Random.Range(1, 6);
                 if (iu == 3)
                 {
-                    GetComponent<NetworkView>().RPC("SK22", RPCMode.AllBuffered);
+                    GetComponent<NetworkView>().RPC("SK22", RPCMode.All);
                 }
             }
             else
@@ -229,7 +229,7 @@ public class GaiiJo : MonoBehaviour
                 int iu = Random.Range(1, 6);
                 if (iu == 3)
                 {
-                    GetComponent<NetworkView>().RPC("SKK2", RPCMode.AllBuffered);
+                    GetComponent<NetworkView>().RPC("SKK2", RPCMode.All);
                 }
             }
  
@@ -284,9 +284,9 @@ public class GaiiJo : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -298,9 +298,9 @@ public class GaiiJo : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }
@@ -440,7 +440,7 @@ public class GaiiJo : MonoBehaviour
             sk1 = true;
             if (SS == false)
             {
-                GetComponent<NetworkView>().RPC("SK1K", RPCMode.AllBuffered);
+                GetComponent<NetworkView>().RPC("SK1K", RPCMode.All);
             }
         }
        
@@ -523,7 +523,7 @@ public class GaiiJo : MonoBehaviour
             {
                 t3 = 0;
                 sk3 = true;
-                GetComponent<NetworkView>().RPC("SK3K", RPCMode.AllBuffered);
+                GetComponent<NetworkView>().RPC("SK3K", RPCMode.All);
 
             }
 
@@ -534,7 +534,7 @@ public class GaiiJo : MonoBehaviour
 
             t3 = 0;
             sk3 = true;
-            GetComponent<NetworkView>().RPC("SK3KK", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("SK3KK", RPCMode.All);
 
 
         }
@@ -597,7 +597,7 @@ public class GaiiJo : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            GetComponent<AudioSource>().Play();
 
             hurt = true;
             hurt1 = true;
