@@ -221,11 +221,11 @@ public class GaiiPla : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new facing coroutine starts every frame. Each one applies its flip 0.5 s later, so the
         // fighter turns toward the target with half a second of lag.
-        if (transform.position.x > plaa[targetIndex].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[targetIndex].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
