@@ -170,13 +170,13 @@ public class GaraHo : MonoBehaviour
 
         // Every peer's copy sends this each frame; each receiving copy rescales MMa from its own
         // mau.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         
         // Only the owner broadcasts animator state, so every copy shows the owner's flags and
         // horizontal speed.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         // ground is sampled after the RPC above, so the animator is sent the previous frame's
