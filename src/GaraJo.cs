@@ -526,7 +526,10 @@ public class GaraJo : MonoBehaviour
         // and launch by (±speed, jumpHigh). Others push ±speed / 2 with vertical velocity zeroed.
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            if (GetComponent<NetworkView>().isMine)
+            {
+                GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
+            }
             hurt = true;
             hurt1 = true;
             int ran = Random.Range(1,9);
