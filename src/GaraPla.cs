@@ -161,13 +161,13 @@ public class GaraPla : MonoBehaviour
         // This is read after Movve, so Movve and Jumpp see the previous frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
-        // A coroutine starts every frame and each one flips the facing 0.5 s later, so turning
-        // toward the target lags by half a second.
-        if(transform.position.x >plaa[targetIndex].transform.position.x)
+        // While a target exists, a coroutine starts every frame and each one flips the facing 0.5 s
+        // later, so turning toward the target lags by half a second.
+        if(plaa.Length > 0 && transform.position.x >plaa[targetIndex].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if(plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
