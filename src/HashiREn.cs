@@ -222,15 +222,15 @@ public class HashiREn : MonoBehaviour
         }
         // Grounded when any collider on las overlaps a 0.1-radius circle at ce.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-        // A new coroutine starts every frame, and each flips the scale 0.5 s later. Facing
+        // A new coroutine starts every frame a target exists, and each flips the scale 0.5 s later. Facing
         // therefore trails the target's side by half a second, and the ±3 scale also fixes the
         // sprite size.
-        if (this.transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && this.transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
 
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
