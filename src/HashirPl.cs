@@ -165,11 +165,11 @@ public class HashirPl : MonoBehaviour
         // Starts a new facing coroutine every frame. Each one waits 0.5 s before flipping, so
         // facing lags the target by half a second and many of them run at once. The sk2 check
         // happens before the wait, so a flip already queued still lands during sk2.
-        if (transform.position.x > plaa[targetIndex].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[targetIndex].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
