@@ -14,6 +14,7 @@ public class HidanHo : MonoBehaviour {
 	private Animator myanim;
 	public float speed;
 	public float jumpHigh;
+	float speedGoc, jumpGoc;
 	bool R, L;
 	public bool ground, doubleJump;
 
@@ -56,6 +57,8 @@ public class HidanHo : MonoBehaviour {
 	void Start () 
 	{
 		mau = MauMax;
+		speedGoc = speed;
+		jumpGoc = jumpHigh;
 
 		t1 = 0;
 		t2 = 0;
@@ -286,7 +289,7 @@ public class HidanHo : MonoBehaviour {
 		ground = Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
 
 
-		if(hurt == false && dinh == false && die == false)
+		if(hurt == false && dinh == false && die == false && chet == false)
 		{
 			if(L)
 			{
@@ -350,8 +353,8 @@ public class HidanHo : MonoBehaviour {
 			demSkil1 += Time.deltaTime;
 			if(demSkil1 > 0.5f)
 			{
-				speed = 10;
-				jumpHigh = 12;
+				speed = speedGoc;
+				jumpHigh = jumpGoc;
 				demSkil1 = 0;
 				sk1 = false;
 			}
@@ -368,8 +371,8 @@ public class HidanHo : MonoBehaviour {
 			demSkil2 += Time.deltaTime;
 			if(demSkil2 > 0.5f)
 			{
-				speed = 10;
-				jumpHigh = 12;
+				speed = speedGoc;
+				jumpHigh = jumpGoc;
 				demSkil2 = 0;
 				sk2 = false;
 			}
@@ -385,8 +388,8 @@ public class HidanHo : MonoBehaviour {
 			demSkil3 += Time.deltaTime;
 			if(demSkil3 > 2.0f)
 			{
-				speed = 10;
-				jumpHigh = 12;
+				speed = speedGoc;
+				jumpHigh = jumpGoc;
 				demSkil3 = 0;
 				sk3 = false;
 			}
