@@ -160,7 +160,7 @@ public class HidannEn : MonoBehaviour{
             Debug.DrawLine(stat.position, attt.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.position, attt.position, mas);
         }
-        if (sightAtt==true){
+        if (sightAtt==true && chet==false){
             Attackk();
             hoi = false;
         }
