@@ -180,11 +180,11 @@ public class HiruzEnn : MonoBehaviour
         // A new coroutine starts every frame, and each one sets the facing 0.5 s later, so turning
         // toward the target lags by half a second. The skill check runs before the wait, so a flip
         // can still land after a skill has begun.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
