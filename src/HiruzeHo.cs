@@ -644,7 +644,7 @@ void AudiDau()
 	{
 		if (col.tag == "danh") 
 		{
-			GetComponent<NetworkView>().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau ();
 			hurt = true;
 			hurt1 = true;
 
