@@ -102,8 +102,8 @@ public class ItachJo : MonoBehaviour
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
-        // Walking is ignored while hurt, pinned to a wall in the air, or knocked down.
-        if (!hurt && !dinh && !die)
+        // Walking is ignored while hurt, pinned to a wall in the air, knocked down, or dead.
+        if (!hurt && !dinh && !die && !chet)
         {
             if (L)
             {
@@ -326,11 +326,11 @@ public class ItachJo : MonoBehaviour
     /// </summary>
     public void JuMp()
     {
-        if (ground)
+        if (ground && !chet)
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
-        if (!ground && !doubleJump)
+        if (!ground && !doubleJump && !chet)
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
             doubleJump = true;
@@ -342,6 +342,7 @@ public class ItachJo : MonoBehaviour
     /// </summary>
     public void ATTACKK()
     {
+        if (chet) return;
         att = true;
         if (transform.localScale.x > 0)
         {
@@ -358,7 +359,7 @@ public class ItachJo : MonoBehaviour
     /// </summary>
     public void Skill1()
     {
-        if (!hurt && !sk2 && !hoi)
+        if (!hurt && !sk2 && !hoi && !chet)
         {
             t1 = 0;
             sk1 = true;
@@ -447,7 +448,7 @@ public class ItachJo : MonoBehaviour
 
     public void Skill2()
     {
-        if (!hurt && !sk1 && !hoi)
+        if (!hurt && !sk1 && !hoi && !chet)
         {
             t2 = 0;
             sk2 = true;
@@ -508,7 +509,7 @@ public class ItachJo : MonoBehaviour
 
     public void Skill3()
     {
-        if (!hurt && !sk1 && !sk2 && !hoi)
+        if (!hurt && !sk1 && !sk2 && !hoi && !chet)
         {
             t3 = 0;
             sk3 = true;
