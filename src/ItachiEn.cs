@@ -113,14 +113,14 @@ public class ItachiEn : MonoBehaviour {
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-        // This starts a new coroutine every frame. Each one flips the facing 0.5 s later, so
+        // This starts a new coroutine every frame while a target exists. Each one flips the facing 0.5 s later, so
         // turning lags the target by half a second. The sk2 check happens when the coroutine
         // starts, not when it flips.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
