@@ -115,12 +115,12 @@ public class ItachiPl : MonoBehaviour {
             Movve ();
         }
         ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
-        // A coroutine is started every frame, and each one flips facing 0.5 s later. Turning
+        // A coroutine is started every frame while a target exists, and each one flips facing 0.5 s later. Turning
         // therefore lags the target by half a second. sk2 is read only when a coroutine starts,
         // not after its wait.
-        if (transform.position.x > plaa[m].transform.position.x) {
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) {
             StartCoroutine (XOOay1 ());
-        } else {
+        } else if (plaa.Length > 0) {
             StartCoroutine (XOOay2 ());
         }
         if (ground) {
