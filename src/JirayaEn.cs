@@ -207,11 +207,11 @@ public class JirayaEn : MonoBehaviour
         // Started every frame, so a new coroutine is queued each frame and each one sets facing
         // 0.5 s later. Facing therefore lags the target's side by half a second. The sign of
         // localScale.x is read elsewhere as the facing direction.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
