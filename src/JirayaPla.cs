@@ -197,11 +197,11 @@ public class JirayaPla : MonoBehaviour
 
         // One coroutine is started every frame, and each flips facing after 0.5 s. Facing
         // therefore lags the target by half a second, and many of these coroutines run at once.
-        if (transform.position.x>plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x>plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
