@@ -119,8 +119,8 @@ public class KaguyaHo : MonoBehaviour
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 
 		// A held direction sets the horizontal speed unless the fighter is stunned, launched or
-		// stuck to a wall in the air; R is applied last, so it wins if both are held.
-		if (!hurt && !dinh && !die) 
+		// stuck to a wall in the air or dead; R is applied last, so it wins if both are held.
+		if (!hurt && !dinh && !die && !chet) 
 		{
 			if (L)
 			{
@@ -155,7 +155,7 @@ public class KaguyaHo : MonoBehaviour
 				a = 0;
 			}		
 		}
-		else if(c == 2)
+		else if(c >= 2)
 			{
 				// A second press within b (0.5) seconds gives a one-frame burst of 15 times speed,
 				// 150 at speed 10; the next frame's held-direction step sets it back.
