@@ -145,7 +145,7 @@ public class KaguyaJo : MonoBehaviour
 				a = 0;
 			}		
 		}
-		else if(c == 2)
+		else if(c >= 2)
 		{
 			if(L)
 			{
