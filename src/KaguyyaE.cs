@@ -147,11 +147,11 @@ public class KaguyyaE : MonoBehaviour
             ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
             // Turns toward the target after a 0.5 s delay. One coroutine starts on every frame.
-            if (transform.position.x > plaa[m].transform.position.x)
+            if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
             {
                 StartCoroutine(XOOay1());
             }
-            else
+            else if (plaa.Length > 0)
             {
                 StartCoroutine(XOOay2());
             }
