@@ -145,11 +145,11 @@ public class KaguyyaP : MonoBehaviour
             ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
             // Faces the target after a 0.5 s delay. A coroutine starts on each frame.
-            if (transform.position.x > plaa[m].transform.position.x)
+            if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
             {
                 StartCoroutine(XOOay1());
             }
-            else
+            else if (plaa.Length > 0)
             {
                 StartCoroutine(XOOay2());
             }
