@@ -200,15 +200,16 @@ public class KakasiHo : MonoBehaviour {
 			demSkil3 = 0;
 		}
 		// A light hit drains 1.5 health per second until ht1 passes hu1 (with hu1 = 1, about 1.5
-		// health is lost). It also cancels charging, then clears the hurt and knockdown flags.
+		// health is lost). It also cancels charging, then clears the hurt and knockdown flags
+		// unless a heavy hit is still running.
 		if(hurt1){
 			hoi = false;
 			mau -= 1.5f*Time.deltaTime;
 			ht1 += Time.deltaTime;
 			if(ht1>hu1){
-				die = false;
+				die = die && hurt2;
 				ht1 = 0;
-				hurt = false;
+				hurt = hurt2;
 				hurt1 = false;
 			}
 		}
@@ -393,7 +394,9 @@ public class KakasiHo : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col){
 		if(col.tag == "danh"){
-			GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+			if(GetComponent<NetworkView>().isMine){
+				GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
+			}
 			hurt = true;
 			hurt1 = true;
 			int rr = Random.Range(1,9);
