@@ -414,7 +414,7 @@ public class KakasiJo : MonoBehaviour {
 						t1 = 0;
 						sk1 = true;
 						// Buffered to all peers, so every copy spawns the projectile.
-						GetComponent<NetworkView>().RPC ("SK1K", RPCMode.AllBuffered);
+						GetComponent<NetworkView>().RPC ("SK1K", RPCMode.All);
 					}
 				}
 			}
@@ -531,7 +531,7 @@ public class KakasiJo : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col){
 
 		if (col.tag == "danh") {
-			GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			// Integer Range excludes 9, so dd is 1 to 8. That gives a 1 in 8 chance of a knockdown
