@@ -150,11 +150,11 @@ public class KakkaShiEn : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // The flip lands 0.5 s after the frame that saw the player on that side. It is skipped
         // while skill 2 or 3 is active.
-        if(transform.position.x > plaa[m].transform.position.x)
+        if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
