@@ -147,9 +147,9 @@ public class KakkaShiPl : MonoBehaviour {
 
         // A new coroutine starts every frame. Each one checks sk2 and sk3 at its start, then flips
         // facing 0.5 s later, so turning lags the target by half a second.
-        if (transform.position.x > plaa[m].transform.position.x) {
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) {
             StartCoroutine(XOOay1());
-        } else {
+        } else if (plaa.Length > 0) {
             StartCoroutine(XOOay2());
         }
 
