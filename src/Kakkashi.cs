@@ -89,7 +89,7 @@ public class Kakkashi : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
 
         // dinh blocks walking while the fighter is airborne against a wall.
-        if (!hurt && !dinh && !die) {
+        if (!hurt && !dinh && !die && !chet) {
             if (L) {
                 mybody.velocity = new Vector2(-speed, mybody.velocity.y);
             }
@@ -272,6 +272,7 @@ public class Kakkashi : MonoBehaviour {
     /// !ground.
     /// </summary>
     public void JuMp() {
+        if (chet) return;
         if (ground) {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
         }
@@ -282,6 +283,7 @@ public class Kakkashi : MonoBehaviour {
     }
 
     public void ATTACKK() {
+        if (chet) return;
         att = true;
         if (transform.localScale.x > 0) {
             mybody.velocity = new Vector2(speed / 4, mybody.velocity.y);
@@ -291,7 +293,7 @@ public class Kakkashi : MonoBehaviour {
     }
 
     public void Skill1() {
-        if (!hurt && !sk3 && !sk2 && !hoi && ground) {
+        if (!hurt && !chet && !sk3 && !sk2 && !hoi && ground) {
             t1 = 0;
             sk1 = true;
             StartCoroutine(SKK1());
@@ -313,7 +315,7 @@ public class Kakkashi : MonoBehaviour {
     }
 
     public void Skill2() {
-        if (!hurt && !sk3 && !sk1 && !hoi && ground) {
+        if (!hurt && !chet && !sk3 && !sk1 && !hoi && ground) {
             t2 = 0;
             sk2 = true;
             StartCoroutine(SKK2());
@@ -332,7 +334,7 @@ public class Kakkashi : MonoBehaviour {
     }
 
     public void Skill3() {
-        if (!hurt && !sk1 && !sk2 && !hoi && ground) {
+        if (!hurt && !chet && !sk1 && !sk2 && !hoi && ground) {
             t3 = 0;
             sk3 = true;
             StartCoroutine(SKK3());
