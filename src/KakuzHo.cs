@@ -590,14 +590,12 @@ public class KakuzHo : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// This runs once per contact, so a non-wall contact in the same step can clear dinh again.
+	/// This runs once per contact; only wall contacts change dinh.
 	/// dinh is true only while touching a wall without ground.
 	/// </summary>
 	void OnCollisionStay2D(Collision2D col) {
-		if (col.gameObject.tag == "wall" && ground == false) {
-			dinh = true;
-		} else {
-			dinh = false;
+		if (col.gameObject.tag == "wall") {
+			dinh = ground == false;
 		}
 	}
 	void OnCollisionExit2D(Collision2D col) {
