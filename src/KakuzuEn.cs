@@ -149,13 +149,13 @@ public class KakuzuEn : MonoBehaviour
         // Ground is read after Movve, so Movve and Jumpp act on the previous frame's value.
         ground = Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
 
-        // A new turning coroutine starts every frame and applies its facing 0.5 s later. Facing
-        // therefore follows where the target was half a second earlier.
-        if(this.transform.position.x >plaa[m].transform.position.x)
+        // While a target exists, a new turning coroutine starts every frame and applies its facing
+        // 0.5 s later. Facing therefore follows where the target was half a second earlier.
+        if(plaa.Length > 0 && this.transform.position.x >plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if(plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
