@@ -145,9 +145,9 @@ public class KakuzuPl : MonoBehaviour
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 
 		// Turn toward the target after a 0.5 s delay, but not during skill 2 or 3.
-		if (this.transform.position.x>plaa[m].transform.position.x) {
+		if (plaa.Length > 0 && this.transform.position.x>plaa[m].transform.position.x) {
 			StartCoroutine (XOOay1 ());
-		} else
+		} else if (plaa.Length > 0)
 			StartCoroutine (XOOay2 ());
 
 		if (ground == true) {
