@@ -285,9 +285,12 @@ public class KilBeEn : MonoBehaviour
             {
                 // This clears only the knockdown flag. chet stays latched once health reaches
                 // zero.
-                die = false;
+                if (hurt2 == false)
+                {
+                    die = false;
+                    hurt = false;
+                }
                 ht1 = 0f;
-                hurt = false;
                 hurt1 = false;
             }
         }
@@ -302,9 +305,12 @@ public class KilBeEn : MonoBehaviour
 
             if (ht2 > hu2)
             {
-                die = false;
+                if (hurt1 == false)
+                {
+                    die = false;
+                    hurt = false;
+                }
                 ht2 = 0f;
-                hurt = false;
                 hurt2 = false;
             }
         }
