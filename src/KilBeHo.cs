@@ -60,10 +60,14 @@ public class KilBeHo : MonoBehaviour {
 	private int c;
 	private float a;
 	private float b = 0.5f;
+	private float speedGoc;
+	private float jumpHighGoc;
 	// Use this for initialization
 	void  Start ()
 	{
 		mau = MauMax;
+		speedGoc = speed;
+		jumpHighGoc = jumpHigh;
 
 
 		t1 = 0f;
@@ -197,12 +201,12 @@ public class KilBeHo : MonoBehaviour {
 				}
 			} else {
 				// In super mode, skill 3 locks speed to 5 and jumpHigh to 0 for 10 s. When it ends
-				// it restores fixed values of 10 and 12, not the inspector values.
+				// it restores the values the fighter had at Start.
 				speed = 5;
 				jumpHigh = 0;
 				if (demSkil3 > 10f) {
-					speed = 10;
-					jumpHigh = 12f;
+					speed = speedGoc;
+					jumpHigh = jumpHighGoc;
 					demSkil3 = 0;
 					sk3 = false;
 				}
@@ -483,7 +487,9 @@ public class KilBeHo : MonoBehaviour {
 	//va cham
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.All);
+			if (GetComponent<NetworkView> ().isMine) {
+				GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.All);
+			}
 			hurt = true;
 			hurt1 = true;
 			// The integer Random.Range excludes the upper bound and returns 1 to 8. That gives a
