@@ -571,7 +571,9 @@ public class KilBeJo : MonoBehaviour
 	
 
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			if (GetComponent<NetworkView> ().isMine) {
+				GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.All);
+			}
 			hurt = true;
 			hurt1 = true;
 			// The int overload excludes 9, so 1..8: a 1-in-8 chance of knockdown with a full
