@@ -159,12 +159,15 @@ public class KilBePla : MonoBehaviour
 
          // This starts a new facing coroutine every frame. Each flips the scale 0.5 s later, so
          // turning toward the target lags by half a second.
+         if (plaa.Length > 0)
+         {
          if (transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
         else
             StartCoroutine(XOOay2());
+         }
         if (ground == true)
         {
             doubleJump = false;
