@@ -377,11 +377,11 @@ public class KisamHo : MonoBehaviour {
 		t1 =0;
 			sk1 = true;
 			if(!SS){
-			GetComponent<NetworkView>().RPC("SK1K", RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK1K", RPCMode.All);
 			}
 			else
 			{ 
-			GetComponent<NetworkView>().RPC("SK1K1", RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK1K1", RPCMode.All);
 			}
 		}
 	}
@@ -493,11 +493,11 @@ public class KisamHo : MonoBehaviour {
 		t2 =0;
 			sk2 = true;
 			if(!SS){
-			GetComponent<NetworkView>().RPC("SK2K", RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK2K", RPCMode.All);
 			}
 			else
 			{ 
-			GetComponent<NetworkView>().RPC("SK2K2", RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK2K2", RPCMode.All);
 			}
 		}
 	}
@@ -558,11 +558,11 @@ public class KisamHo : MonoBehaviour {
 		t3=0;
 			sk3 = true;
 			if(!SS){
-			GetComponent<NetworkView>().RPC("SK3K", RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK3K", RPCMode.All);
 			}
 			else
 			{ 
-			GetComponent<NetworkView>().RPC("SK3KK", RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK3KK", RPCMode.All);
 			}
 		} 
 	}
@@ -622,7 +622,10 @@ public class KisamHo : MonoBehaviour {
 	{
 		if(col.tag == "danh")
 		{ 
-			GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+			if(GetComponent<NetworkView>().isMine)
+			{
+				GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
+			}
 			hurt = true;
 			hurt1 = true;
 				// Random.Range(int,int) excludes the upper bound, so m is 1..8. One hit in eight
