@@ -118,12 +118,12 @@ public class KisamJo : MonoBehaviour
             // Once set, chet is never cleared here.
             chet = true;
         }
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         if (GetComponent<NetworkView>().isMine)
         {
             // Only the owner sends animation state; other copies just apply it. ground is sent
             // before it is recomputed below, so peers see last frame's value.
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
         
@@ -591,7 +591,7 @@ public class KisamJo : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
             hurt = true;
             hurt1 = true;
             // Random.Range excludes the upper bound, so values are 1 to 8: a 1-in-8 chance of a
