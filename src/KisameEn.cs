@@ -173,11 +173,11 @@ public class KisameEn : MonoBehaviour
         // A facing coroutine starts every frame and each flips after 0.5 s, so facing follows the
         // target with a half-second lag. sk2 is checked only when a coroutine starts, so a flip
         // already waiting still lands during skill 2.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
