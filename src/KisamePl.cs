@@ -172,11 +172,11 @@ using System.Collections;
             // A coroutine is started every frame, and each one flips the facing 0.5 s later.
             // Turning toward the target therefore lags by half a second. sk2 is checked before the
             // wait, not after it.
-            if (transform.position.x > plaa[m].transform.position.x)
+            if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
             {
                 StartCoroutine(XOOay1());
             }
-            else
+            else if (plaa.Length > 0)
             {
                 StartCoroutine(XOOay2());
             }
@@ -192,7 +192,7 @@ using System.Collections;
                 Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
                 sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
             }
-            if (sightAtt == true)
+            if (sightAtt == true && chet == false)
             {
                 Attackk();
                 hoi = false;
