@@ -243,15 +243,18 @@ public class KonanHo : MonoBehaviour {
 		}
 
 		// Light hurt cancels charging and drains 1.5 health per second until ht1 exceeds hu1; with
-		// hu1 = 2 that costs about 3 health. Ending it also clears the knockdown flag.
+		// hu1 = 2 that costs about 3 health. Ending it also clears the knockdown flag unless heavy
+		// hurt is still running.
 		if (hurt1 == true) {
 			hoi = false;
 			mau -= 1.5f * Time.deltaTime;
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) {
-				die =false;
+				if (hurt2 == false) {
+					die =false;
+					hurt = false;
+				}
 				ht1 = 0;
-				hurt = false;
 				hurt1 = false;
 			}
 		}
@@ -777,7 +780,9 @@ public class KonanHo : MonoBehaviour {
 		// "danh" also plays the hit sound on all peers. Random.Range(1,9) returns 1..8, so one
 		// such hit in eight knocks down.
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			if (GetComponent<NetworkView> ().isMine == true) {
+				GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.All);
+			}
 			hurt = true;
 			hurt1 = true;
 			int e = Random.Range(1,9);
