@@ -164,7 +164,7 @@ public class KonannEn : MonoBehaviour
             doubleJump = false;
         }
         // While stunned or casting, the linecast is skipped and sightAtt keeps its last value, so
-        // an attack already in sight carries on.
+        // an attack already in sight carries on through a cast.
         if(!hurt && !sk1 && !sk2 && !sk3)
         {
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
@@ -172,7 +172,7 @@ public class KonannEn : MonoBehaviour
         }
         
         // Attacking always ends hoi.
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
             hoi = false;
@@ -259,7 +259,7 @@ public class KonannEn : MonoBehaviour
                 // Ending the stun also clears the knockdown flag die. chet is never cleared here.
                 die = false;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -273,7 +273,7 @@ public class KonannEn : MonoBehaviour
             {
                 die = false;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }
