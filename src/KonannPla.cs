@@ -147,10 +147,12 @@ public class KonannPla : MonoBehaviour {
 		// A facing coroutine starts every frame and flips the sprite 0.5 s later, so turning lags
 		// by half a second. Movement, attacks and projectiles all read facing from the sign of
 		// localScale.x.
-		if(transform.position.x > plaa[m].transform.position.x){
-			StartCoroutine(XOOay1());
-		}else{
-			StartCoroutine(XOOay2());
+		if(plaa.Length > 0){
+			if(transform.position.x > plaa[m].transform.position.x){
+				StartCoroutine(XOOay1());
+			}else{
+				StartCoroutine(XOOay2());
+			}
 		}
 		if(ground)
 		{
