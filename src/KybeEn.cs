@@ -181,11 +181,11 @@ public class KybeEn : MonoBehaviour
 		// A new coroutine starts every frame, and each one flips facing 0.5 s later, so turning
 		// toward the target lags by half a second. The sk2/sk3 check is made when a coroutine
 		// starts, not when it flips.
-		if (base.transform.position.x > plaa[m].transform.position.x)
+		if (plaa.Length > 0 && base.transform.position.x > plaa[m].transform.position.x)
 		{
 			StartCoroutine(XOOay1());
 		}
-		else
+		else if (plaa.Length > 0)
 		{
 			StartCoroutine(XOOay2());
 		}
