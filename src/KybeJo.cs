@@ -2,7 +2,7 @@
  * Runs the second fighter. It works like the first one, but its cooldowns count from the first
  * frame with no enemy search, and its health bar is the object tagged "Mau1". Update clamps x,
  * advances timers, applies held movement and counts down the attack, skill and hurt states. Input
- * methods set flags that Update acts on. Owner state reaches the other copies through Aniim, and
+ * methods set flags that Update acts on. Owner state reaches every copy through Aniim, and
  * every copy sends Mauu each frame.
  */
 using UnityEngine;
@@ -116,7 +116,7 @@ public class KybeJo : MonoBehaviour {
 		// Animation
 		if (GetComponent<NetworkView> ().isMine) {
 			// Animation
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.Others,
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All,
 			                                  ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 		}
 
@@ -322,8 +322,8 @@ public class KybeJo : MonoBehaviour {
 		if (!hurt && !sk3 && !sk1 && !hoi) {
 			t2 = 0;
 			sk2 = true;
-			// Only remote copies run SK2K and spawn the projectile.
-			GetComponent<NetworkView>().RPC("SK2K",RPCMode.Others);
+			// Every copy runs SK2K and spawns the projectile.
+			GetComponent<NetworkView>().RPC("SK2K",RPCMode.All);
 		}
 	}
 	[RPC]void SK2K(){
