@@ -156,13 +156,16 @@ public class KybePla : MonoBehaviour
 
         // A flip request starts every frame and lands 0.5 s later. Movement direction is read from
         // the sign of localScale.x.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
 
         if (ground == true)
