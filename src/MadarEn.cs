@@ -138,11 +138,11 @@ public class MadarEn : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame, so facing follows the target half a second late.
         // Each coroutine checks sk2 only when it starts.
-        if (transform.position.x>plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x>plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
