@@ -92,13 +92,13 @@ public class MadaraRiHo : MonoBehaviour {
         {
             chet = true;
         }
-        // AllBuffered also runs the call on this instance, so the local bar refreshes every frame.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        // All also runs the call on this instance, so the local bar refreshes every frame.
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         if (GetComponent<NetworkView>().isMine == true)
         {
             // Only the owner broadcasts animator state. It is sent before ground is re-tested, so
             // peers see the previous frame's ground value.
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att,sk1,sk2,sk3,hurt,die,hoi,chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att,sk1,sk2,sk3,hurt,die,hoi,chet, Mathf.Abs(mybody.velocity.x));
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // dinh is set while touching a wall off the ground, and blocks steering then. If L and R
