@@ -430,7 +430,10 @@ public class MadaraRiJo : MonoBehaviour
         if (col.tag == "danh")
         {
             // Only danh plays the hit sound, and it plays on every peer.
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            if (GetComponent<NetworkView>().isMine)
+            {
+                GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
+            }
             hurt = true;
             hurt1 = true;
 
