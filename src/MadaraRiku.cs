@@ -80,7 +80,7 @@ public class MadaraRiku : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // Steering is ignored while hurt, stuck on a wall (dinh) or knocked down (die). This keeps
         // knockback velocity from being overwritten by input.
-        if(!hurt && !dinh && !die)
+        if(!hurt && !dinh && !die && !chet)
         {
             if (L)
             {
@@ -273,14 +273,17 @@ public class MadaraRiku : MonoBehaviour
     }
 
     /// <summary>
-    /// Button release: clears both directions and stops horizontal motion at once, while keeping
-    /// vertical velocity.
+    /// Button release: clears both directions and, unless the fighter is being knocked back, stops
+    /// horizontal motion at once, while keeping vertical velocity.
     /// </summary>
     public void Thooi()
     {
         R = false;
         L = false;
-        mybody.velocity = new Vector2(0, mybody.velocity.y);
+        if (!hurt && !die)
+        {
+            mybody.velocity = new Vector2(0, mybody.velocity.y);
+        }
     }
 
     public void HoiSkil()
@@ -298,6 +301,10 @@ public class MadaraRiku : MonoBehaviour
     /// </summary>
     public void JuMp()
     {
+        if (chet)
+        {
+            return;
+        }
         if (ground)
         {
             mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
@@ -316,6 +323,10 @@ public class MadaraRiku : MonoBehaviour
     /// </summary>
     public void ATTACKK()
     {
+        if (chet)
+        {
+            return;
+        }
         att = true;
         if (transform.localScale.x > 0)
         {
