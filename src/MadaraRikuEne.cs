@@ -153,11 +153,11 @@ public class MadaraRikuEne : MonoBehaviour
 
         // A new facing coroutine starts every frame and each one flips the scale after 0.5 s.
         // Turning toward the target therefore lags by half a second.
-        if(transform.position.x > plaa[m].transform.position.x)
+        if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if(plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
