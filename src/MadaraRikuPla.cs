@@ -136,13 +136,16 @@ public class MadaraRikuPla : MonoBehaviour {
         // A new coroutine starts every frame and flips the sprite 0.5 s later, so facing follows
         // the target about half a second behind. The sign of the x scale is what Movve and Attackk
         // use as direction.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
         if (ground)
         {
@@ -157,7 +160,7 @@ public class MadaraRikuPla : MonoBehaviour {
 
         }
         // Seeing a target cancels charging.
-        if (sightAtt)
+        if (sightAtt && hurt == false)
         {
             Attackk();
             hoi = false;
