@@ -496,8 +496,8 @@ public class MinatoHo : MonoBehaviour
         {
             t2 = 0;
             sk2 = true;
-            // Buffered for all machines, so late joiners also replay the spawn.
-            GetComponent<NetworkView>().RPC("SK2K", RPCMode.AllBuffered);
+            // Sent to all machines currently connected.
+            GetComponent<NetworkView>().RPC("SK2K", RPCMode.All);
         }
     }
 
@@ -545,8 +545,7 @@ public class MinatoHo : MonoBehaviour
     [RPC]
     void AudiDau()
     {
-        // Triggered through an RPC from the normal-hit handler, so the sound plays on all
-        // machines.
+        // Called locally by the normal-hit handler on each machine where the trigger fires.
         GetComponent<AudioSource>().Play();
     }
 
@@ -562,7 +561,7 @@ public class MinatoHo : MonoBehaviour
         // moves it.
         if (col.tag == "danh")   // dòn thuong
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
 
