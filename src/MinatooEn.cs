@@ -153,13 +153,16 @@ public class MinatooEn : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las); // tư duy phép check cơ thể có chạm đất hay không
         // Turning toward the target happens 0.5 s late, and a new coroutine is started on every
         // frame.
-        if( transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if( transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
         if (ground == true)
         {
