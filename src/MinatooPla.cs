@@ -148,12 +148,12 @@ public class MinatooPla : MonoBehaviour
         }
         // Grounded means a circle of radius 0.1 at ce overlaps a layer in las.
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las); // tư duy phép check cơ thể có chạm đất hay không
-        // A new turning coroutine starts every frame and applies its facing 0.5 s later.
-        if (transform.position.x > plaa[m].transform.position.x)
+        // While a target exists, a new turning coroutine starts every frame and applies its facing 0.5 s later.
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
