@@ -238,10 +238,13 @@ public class Momo : MonoBehaviour {
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
+                if (!hurt2)
+                {
+                    die = false;
+                    hurt = false;
+                }
             }
         }
         if (hurt2)
@@ -252,10 +255,13 @@ public class Momo : MonoBehaviour {
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
                 ht2 = 0;
-                hurt = false;
                 hurt2 = false;
+                if (!hurt1)
+                {
+                    die = false;
+                    hurt = false;
+                }
             }
         }
         #endregion
