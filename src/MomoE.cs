@@ -131,11 +131,11 @@ private Animator myanim;
 
         // A new coroutine starts every frame, and each one sets facing 0.5 s later, so facing lags
         // the target's side by half a second. sk2 is checked only when the coroutine starts.
-        if (this.transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && this.transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
