@@ -544,8 +544,8 @@ public class MomoHo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Plays the hit sound on every peer; the "danh" hit sends it buffered, so peers that join
-    /// later also replay it.
+    /// Plays the hit sound on every peer; the "danh" hit sends it unbuffered, so peers that join
+    /// later do not replay it.
     /// </summary>
     [RPC]
     void AudiDau()
@@ -567,7 +567,7 @@ public class MomoHo : MonoBehaviour {
         if (col.tag == "danh")
         {
 
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
 
             hurt = true;
             hurt1 = true;
