@@ -130,13 +130,16 @@ public class MomoP : MonoBehaviour
 
         // One coroutine starts per frame and each sets facing after 0.5 s, so turning lags the
         // target by half a second. sk2 is read only when the coroutine starts.
-        if (this.transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (this.transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
 
         if (ground)
@@ -152,7 +155,7 @@ public class MomoP : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
         // Attacking cancels rest.
-        if (sightAtt)
+        if (sightAtt && !chet)
         {
             Attackk();
             hoi = false;
