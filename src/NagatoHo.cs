@@ -442,7 +442,9 @@ public class NagatoHo : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			if (GetComponent<NetworkView>().isMine) {
+				GetComponent<NetworkView>().RPC("AudiDau",RPCMode.All);
+			}
 			hurt = true;
 			hurt1 = true;
 			// Random.Range with ints excludes the upper bound, so the value is 1 to 8 and a
