@@ -141,10 +141,12 @@ public class NagatooEn : MonoBehaviour {
 
 		// A new coroutine starts every frame. Each one flips facing 0.5 s later, so turning lags
 		// the target by half a second.
-		if (transform.position.x > plaa [m].transform.position.x) {
-			StartCoroutine (XOOay1 ());
-		} else {
-			StartCoroutine (XOOay2 ());
+		if (plaa.Length > 0) {
+			if (transform.position.x > plaa [m].transform.position.x) {
+				StartCoroutine (XOOay1 ());
+			} else {
+				StartCoroutine (XOOay2 ());
+			}
 		}
 		if (ground) {
 			doubleJump = false;
