@@ -133,13 +133,13 @@ public class NaruAHo : MonoBehaviour
             chet = true;
         }
 
-        // Every instance sends this every frame, buffered, to redraw the bar.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        // Every instance sends this every frame to redraw the bar.
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         if (GetComponent<NetworkView>().isMine == true)
         {
             // Only the owning instance sends animator state; every other instance just applies
             // what it receives.
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
         // ground is sampled after the RPC above, so the animator receives the previous frame's
         // value.
@@ -407,7 +407,7 @@ public class NaruAHo : MonoBehaviour
                 sk1 = true;
                 if (SS == false)
                 {
-                    GetComponent<NetworkView>().RPC("SK1K", RPCMode.AllBuffered);
+                    GetComponent<NetworkView>().RPC("SK1K", RPCMode.All);
                 }
             }
         }
@@ -416,7 +416,7 @@ public class NaruAHo : MonoBehaviour
         {
             t1 = 0;
             sk1 = true;
-            GetComponent<NetworkView>().RPC("SK1K1", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("SK1K1", RPCMode.All);
         }
     }
     [RPC]
@@ -457,11 +457,11 @@ public class NaruAHo : MonoBehaviour
                 sk2 = true;
                 if (SS == false)
                 {
-                    GetComponent<NetworkView>().RPC("SK2K", RPCMode.AllBuffered);
+                    GetComponent<NetworkView>().RPC("SK2K", RPCMode.All);
                 }
                 else
                 {
-                    GetComponent<NetworkView>().RPC("SK2K2", RPCMode.AllBuffered);
+                    GetComponent<NetworkView>().RPC("SK2K2", RPCMode.All);
                 }
                 
             }
@@ -526,7 +526,7 @@ public class NaruAHo : MonoBehaviour
             {
                 t3 = 0;
                 sk3 = true;
-                GetComponent<NetworkView>().RPC("SK3K", RPCMode.AllBuffered);
+                GetComponent<NetworkView>().RPC("SK3K", RPCMode.All);
                 
             }
         }
@@ -568,7 +568,7 @@ public class NaruAHo : MonoBehaviour
     {
         if(col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
             hurt = true;
             hurt1 = true;
             // The int overload excludes the upper bound, so e is 1 to 8. That gives a 1-in-8
