@@ -192,11 +192,11 @@ public class NarutoEn : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A coroutine starts every frame and flips the facing after 0.5 s, so turning lags the
         // target by half a second. sk2 is checked only when each coroutine starts.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
@@ -211,7 +211,7 @@ public class NarutoEn : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 
         }
-        if (sightAtt )
+        if (sightAtt && !hurt && !chet)
         {
             Attackk();
             // Attacking cancels charging.
