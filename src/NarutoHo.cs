@@ -131,7 +131,7 @@ public class NarutoHo : MonoBehaviour {
 				c = 0;
 				a = 0;
 			}
-		} else if (c == 2) {
+		} else if (c >= 2) {
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15f*speed, mybody.velocity.y);
 			}
