@@ -137,10 +137,12 @@ public class NarutoHoE : MonoBehaviour {
 		// Tinh chinh
 		ground = (Physics2D.OverlapCircle (ce.transform.position, 0.1f, las));
 		//Flip
-		if (transform.position.x > plaa[m].transform.position.x) {
-			StartCoroutine (XOOay1 ());
-		} else {
-			StartCoroutine (XOOay2 ());
+		if (plaa.Length > 0) {
+			if (transform.position.x > plaa[m].transform.position.x) {
+				StartCoroutine (XOOay1 ());
+			} else {
+				StartCoroutine (XOOay2 ());
+			}
 		}
 
 		if (ground == true) {
