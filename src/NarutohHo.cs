@@ -400,7 +400,7 @@ public class NarutohHo : MonoBehaviour {
 	{
 		
 		if(col.tag == "danh")
-		{	 GetComponent<NetworkView>().RPC ("AudiDau",RPCMode.AllBuffered);
+		{	 if(GetComponent<NetworkView>().isMine) GetComponent<NetworkView>().RPC ("AudiDau",RPCMode.All);
 			hurt = true;
 			hurt1 = true;
 			int h = Random.Range(1,9);
