@@ -126,14 +126,14 @@ public class NarutohJo : MonoBehaviour
 			chet = true;
 		}
 
-		// Sent by every instance each frame and buffered, so late joiners also receive it.
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		// Sent by every instance each frame.
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 
 
 		// Only the owner broadcasts; other copies run Aniim with these values. The ground sent
 		// here is last frame's, as it is refreshed just below.
 		if (GetComponent<NetworkView>().isMine) {
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, this.ground, this.att, this.sk1, this.sk2, this.sk3, this.hurt, this.die, this.hoi, this.chet, Mathf.Abs (mybody.velocity.x), this.SS);
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, this.ground, this.att, this.sk1, this.sk2, this.sk3, this.hurt, this.die, this.hoi, this.chet, Mathf.Abs (mybody.velocity.x), this.SS);
 
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
@@ -419,7 +419,7 @@ public class NarutohJo : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D col){
 		if(col.tag == "danh"){
 			// Played through an RPC so every copy hears the hit.
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			if (GetComponent<NetworkView> ().isMine) GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.All);
 			hurt = true;
 			hurt1 = true;
 			int r = UnityEngine.Random.Range(1, 9);
