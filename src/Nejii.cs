@@ -11,6 +11,8 @@ public class Nejii : MonoBehaviour {
     Animator myanim;
 	public float speed;
     public float jumpHigh;
+    float baseSpeed;
+    float baseJumpHigh;
     bool R;
     bool L;
 
@@ -53,6 +55,8 @@ public class Nejii : MonoBehaviour {
         t1 = 0;
         t2 = 0;
         t3 = 0;
+        baseSpeed = speed;
+        baseJumpHigh = jumpHigh;
         mybody = GetComponent<Rigidbody2D>();
         myanim = GetComponent<Animator>();
 	}
@@ -147,8 +151,8 @@ public class Nejii : MonoBehaviour {
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 1)
             {
-                speed = 10;
-                jumpHigh = 12;
+                speed = baseSpeed;
+                jumpHigh = baseJumpHigh;
                 demSkil1 = 0;
                 sk1 = false;
             }
@@ -162,8 +166,8 @@ public class Nejii : MonoBehaviour {
             demSkil2 += Time.deltaTime;
             if (demSkil2 > 2.5f)
             {
-                speed = 10;
-                jumpHigh = 12;
+                speed = baseSpeed;
+                jumpHigh = baseJumpHigh;
                 demSkil2 = 0;
                 sk2 = false;
             }
@@ -176,8 +180,8 @@ public class Nejii : MonoBehaviour {
             demSkil3 += Time.deltaTime;
             if (demSkil3 > 3)
             {
-                speed = 10;
-                jumpHigh = 12;
+                speed = baseSpeed;
+                jumpHigh = baseJumpHigh;
                 demSkil3 = 0;
                 sk3 = false;
             }
