@@ -123,10 +123,12 @@ public class NejiiEne : MonoBehaviour {
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// A new facing coroutine starts every frame and each flips after 0.5 s, so the turn toward
 		// the target lags by half a second. The sk2/sk3 check happens before the wait.
+		if (plaa.Length > 0) {
 		if (transform.position.x > plaa[m].transform.position.x) {
 			StartCoroutine (XOOay1 ());		
 		} else {			
 			StartCoroutine (XOOay2 ());
+		}
 		}
 		if (ground == true) {
 			doubleJump = false;
