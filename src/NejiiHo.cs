@@ -167,7 +167,7 @@ public class NejiiHo : MonoBehaviour {
 			}
 			
 		}
-		else if(c==2)
+		else if(c>=2)
 		{
 			if(L)
 			{
@@ -443,7 +443,7 @@ public class NejiiHo : MonoBehaviour {
 	{
 		if(col.tag == "danh")
 		{
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.All);
 			hurt = true;
 			hurt1 = true;
 			// With ints, Random.Range excludes 9, so r is 1 to 8. One hit in eight knocks the
