@@ -136,7 +136,7 @@ public class NejiiJo : MonoBehaviour
 		}
 		else
 		{
-			if(tapCount==2)
+			if(tapCount>=2)
 			{
 				if(L)
 				{
