@@ -123,9 +123,9 @@ public class NejiiPla : MonoBehaviour {
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// A new facing coroutine starts every frame and each flips after 0.5 s, so the turn toward
 		// the target lags by half a second. The sk2/sk3 check happens before the wait.
-		if (transform.position.x > plaa[m].transform.position.x) {
+		if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) {
 			StartCoroutine (XOOay1 ());		
-		} else {			
+		} else if (plaa.Length > 0) {			
 			StartCoroutine (XOOay2 ());
 		}
 		if (ground == true) {
