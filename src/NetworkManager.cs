@@ -100,8 +100,8 @@ public class NetworkManager : MonoBehaviour {
         gameName = TenRoom.GetComponent<Text>().text.ToString();
         width = Screen.width;
         height = Screen.height;
-        // The flag clears only once at least one host has come back. Until then, further
-        // RefreshHostList calls do nothing.
+        // The flag clears once a reply arrives, either here or in OnMasterServerEvent. Until then,
+        // further RefreshHostList calls do nothing.
         if (isRefreshingHostList && MasterServer.PollHostList().Length > 0)
         {
             isRefreshingHostList = false;
@@ -113,7 +113,17 @@ public class NetworkManager : MonoBehaviour {
         if (!isRefreshingHostList)
         {
             isRefreshingHostList = true;
+            MasterServer.ClearHostList();
             MasterServer.RequestHostList(TenGame);
+        }
+    }
+
+    private void OnMasterServerEvent(MasterServerEvent msEvent)
+    {
+        if (msEvent == MasterServerEvent.HostListReceived && isRefreshingHostList)
+        {
+            isRefreshingHostList = false;
+            hostList = MasterServer.PollHostList();
         }
     }
 

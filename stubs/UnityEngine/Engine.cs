@@ -75,9 +75,9 @@ namespace UnityEngine
             return true;
         }
 
-        public static void SendToAll(string name)
+        public static void SendToAll(string name, params object[] args)
         {
-            foreach (MonoBehaviour b in Scripts()) Send(b, name);
+            foreach (MonoBehaviour b in Scripts()) Send(b, name, args);
         }
 
         static readonly HashSet<string> logged = new HashSet<string>();

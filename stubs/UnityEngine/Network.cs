@@ -11,6 +11,8 @@ namespace UnityEngine
 {
     public enum RPCMode { Others, All, AllBuffered }
 
+    public enum MasterServerEvent { HostListReceived }
+
     [AttributeUsage(AttributeTargets.Method)]
     public class RPC : Attribute { }
 
@@ -91,7 +93,12 @@ namespace UnityEngine
                 .Append(new HostData { gameType = gameTypeName, gameName = gameName, owner = ProcessId }));
 
         public static void UnregisterHost() => Write(Read().Where(h => h.owner != ProcessId));
-        public static void RequestHostList(string gameTypeName) => polled = Read().Where(h => h.gameType == gameTypeName).ToArray();
+        /// <summary>Reads the rooms of that game and tells every script that the list came back.</summary>
+        public static void RequestHostList(string gameTypeName)
+        {
+            polled = Read().Where(h => h.gameType == gameTypeName).ToArray();
+            Engine.SendToAll("OnMasterServerEvent", MasterServerEvent.HostListReceived);
+        }
         public static HostData[] PollHostList() => polled;
         public static void ClearHostList() => polled = new HostData[0];
     }
