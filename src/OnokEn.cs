@@ -118,6 +118,7 @@ public class OnokEn : MonoBehaviour
         // A new coroutine starts every frame and applies the facing after 0.5 s, so turning lags
         // half a second behind the target. Only the sign of scale x changes. Movve and Attackk
         // read a positive x as facing right.
+        if (plaa.Length > 0)
         if (this.transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
