@@ -63,7 +63,7 @@ public class Onokii : MonoBehaviour
 
         // Hurt, knockdown and dinh (airborne against a wall) all block horizontal input. If both L
         // and R are set, R wins because it is applied last.
-        if (!hurt && !dinh && !die)
+        if (!hurt && !dinh && !die && !chet)
         {
             if (L)
             {
@@ -184,9 +184,9 @@ public class Onokii : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                die = false;
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
