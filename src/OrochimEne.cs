@@ -134,13 +134,13 @@ public class OrochimEne : MonoBehaviour
         }
         // Measured after Aniim and Movve, so both of them see the previous frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             // A new coroutine starts every frame, so facing follows the target with a 0.5 second
             // lag.
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
@@ -156,7 +156,7 @@ public class OrochimEne : MonoBehaviour
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
 
         }
-        if (sightAtt == true)
+        if (sightAtt == true && chet == false)
         {
             Attackk();
             // Reaching a player cuts a rest short.
