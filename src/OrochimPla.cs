@@ -149,13 +149,13 @@ public class OrochimPla : MonoBehaviour {
 		// Ground is checked after Movve, so this frame's moves and jumps see last frame's ground
 		// state.
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
-		// A facing coroutine starts every frame and each flips the sprite 0.5 s later, so turning
-		// lags the opponent's side by half a second.
-		if (transform.position.x > plaa[target].transform.position.x)
+		// While a target exists, a facing coroutine starts every frame and each flips the sprite
+		// 0.5 s later, so turning lags the opponent's side by half a second.
+		if (plaa.Length > 0 && transform.position.x > plaa[target].transform.position.x)
 		{
 			StartCoroutine (XOOay1());
 		}
-		else   
+		else if (plaa.Length > 0)
 		{
 			StartCoroutine (XOOay2());
 		}
