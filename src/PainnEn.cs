@@ -151,13 +151,13 @@ public class PainnEn : MonoBehaviour
         // A new coroutine starts every frame, and each one turns the fighter after 0.5 s, so
         // facing follows the target with a half-second lag. sk2 and sk3 are checked when the
         // coroutine starts, not when it turns.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             
 
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
