@@ -192,7 +192,7 @@ public class PainnPla : MonoBehaviour
         }
         
 
-        if (sightAtt)
+        if (sightAtt && !hurt && !chet && !die)
         {
                 Attackk();
             // A foe in the sight line cuts a rest short.
