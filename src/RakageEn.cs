@@ -144,12 +144,12 @@ public class RakageEn : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // A turn coroutine starts every frame and each one flips localScale 0.5 s later. Facing
         // therefore follows where the target was half a second earlier.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
             
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
