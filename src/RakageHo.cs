@@ -179,7 +179,7 @@ public class RakageHo : MonoBehaviour
         // grounded frame spawns another set object on all peers.
         if (sk1)
         {
-            if (ground)
+            if (ground && GetComponent<NetworkView>().isMine)
             {
                 GetComponent<NetworkView>().RPC("GiatSet", RPCMode.AllBuffered);
             }
