@@ -160,9 +160,9 @@ public class RakageJo : MonoBehaviour
         // frame on all peers.
         if (sk1)
         {
-            if (ground)
+            if (ground && GetComponent<NetworkView>().isMine)
             {
-                GetComponent<NetworkView>().RPC("GiatSet", RPCMode.AllBuffered);
+                GetComponent<NetworkView>().RPC("GiatSet", RPCMode.All);
             }
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 1.5f)
@@ -481,7 +481,10 @@ public class RakageJo : MonoBehaviour
 
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            if (GetComponent<NetworkView>().isMine)
+            {
+                GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
+            }
             hurt = true;
             hurt1 = true;
             int w = Random.Range(1, 9);
