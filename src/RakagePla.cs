@@ -130,11 +130,11 @@ public class RakagePla : MonoBehaviour
 
 		// A new coroutine starts every frame and sets facing 0.5 s later, so the fighter turns
 		// toward the target with a half-second lag. The sk2/sk3 check runs before that wait.
-		if (transform.position.x > plaa[m].transform.position.x) 
+		if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) 
 		{
 			StartCoroutine (XOOay1 ());
 		}
-		else
+		else if (plaa.Length > 0)
 		{
 			StartCoroutine (XOOay2 ());
 		}
@@ -225,10 +225,10 @@ public class RakagePla : MonoBehaviour
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) 
 			{
-				// Ending the hurt state also clears die.
-				die = false;
+				// Ending the hurt state also clears die, unless the other hurt state is still running.
+				die = die && hurt2;
 				ht1 = 0;
-				hurt = false;
+				hurt = hurt2;
 				hurt1 = false;
 			}
 		}
@@ -240,9 +240,9 @@ public class RakagePla : MonoBehaviour
 			ht2 += Time.deltaTime;
 			if (ht2 > hu2) 
 			{
-				die = false;
+				die = die && hurt1;
 				ht2 = 0;
-				hurt = false;
+				hurt = hurt1;
 				hurt2 = false;
 			}
 		}
