@@ -64,8 +64,11 @@ public class SakuR : MonoBehaviour
     float doubleTapWindow = 0.5f;
     int tapCount = 0;
     float tapTimer = 0;
+    private float baseSpeed, baseJumpHigh;
     void Start()
     {
+        baseSpeed = speed;
+        baseJumpHigh = jumpHigh;
         t1 = 0;
         t2 = 0;
         t3 = 0;
@@ -139,7 +142,7 @@ public class SakuR : MonoBehaviour
         }
         else
         {
-            if (tapCount == 2)
+            if (tapCount >= 2)
             {
                 if (L == true)
                 {
@@ -152,8 +155,8 @@ public class SakuR : MonoBehaviour
                 tapTimer = 0; tapCount = 0;
             }
         }
-        // The skill lock ends once demSkil1 passes 1 second. It then restores speed to 10 and
-        // jumpHigh to 12, whatever values were set in the Inspector.
+        // The skill lock ends once demSkil1 passes 1 second. It then restores speed and
+        // jumpHigh to the values they held at Start.
         if (sk1 == true)
         {
             speed = 0;
@@ -161,8 +164,8 @@ public class SakuR : MonoBehaviour
             demSkil1 += Time.deltaTime;
             if (demSkil1 > 1)
             {
-                speed = 10;
-                jumpHigh = 12;
+                speed = baseSpeed;
+                jumpHigh = baseJumpHigh;
                 demSkil1 = 0;
                 sk1 = false;
             }
@@ -178,8 +181,8 @@ public class SakuR : MonoBehaviour
             demSkil2 += Time.deltaTime;
             if (demSkil2 > 1)
             {
-                speed = 10;
-                jumpHigh = 12;
+                speed = baseSpeed;
+                jumpHigh = baseJumpHigh;
                 demSkil2 = 0;
                 sk2 = false;
             }
@@ -195,8 +198,8 @@ public class SakuR : MonoBehaviour
             demSkil3 += Time.deltaTime;
             if (demSkil3 > 1)
             {
-                speed = 10;
-                jumpHigh = 12;
+                speed = baseSpeed;
+                jumpHigh = baseJumpHigh;
                 demSkil3 = 0;
                 sk3 = false;
             }
@@ -214,11 +217,11 @@ public class SakuR : MonoBehaviour
             ht1 += Time.deltaTime;
             if (ht1 > hu1)
             {
-                // Recovery clears die along with hurt, so movement input works again after the
-                // window.
-                die = false;
+                // Recovery clears die along with hurt unless the other window still runs, so
+                // movement input works again after the windows.
+                die = die && hurt2;
                 ht1 = 0;
-                hurt = false;
+                hurt = hurt2;
                 hurt1 = false;
             }
         }
@@ -229,9 +232,9 @@ public class SakuR : MonoBehaviour
             ht2 += Time.deltaTime;
             if (ht2 > hu2)
             {
-                die = false;
+                die = die && hurt1;
                 ht2 = 0;
-                hurt = false;
+                hurt = hurt1;
                 hurt2 = false;
             }
         }
