@@ -137,11 +137,11 @@ public class SakurEn : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);
         // A flip coroutine starts every frame; the sprite turns 0.5 s after the target passes, not
         // at once.
-        if (transform.position.x > plaa[targetIndex].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[targetIndex].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
@@ -155,7 +155,7 @@ public class SakurEn : MonoBehaviour
             Debug.DrawLine(stat.transform.position, attt.transform.position, Color.red);
             sightAtt = Physics2D.Linecast(stat.transform.position, attt.transform.position, mas);
         }
-        if (sightAtt == true)
+        if (sightAtt == true && hurt == false)
         {
             Attackk();
             // Seeing a target in reach cancels a rest.
