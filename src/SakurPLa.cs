@@ -206,7 +206,7 @@ public class SakurPLa : MonoBehaviour
         }
 
         // Being in reach of an attack cancels healing.
-        if (sightAtt == true)
+        if (sightAtt == true && !hurt && !die && !chet)
         {
             Attackk();
             hoi = false;
