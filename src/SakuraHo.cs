@@ -381,7 +381,7 @@ public void Skill1()
     {
         t1 = 0;
         sk1 = true;
-        GetComponent<NetworkView>().RPC("SK1K", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("SK1K", RPCMode.All);
 
   
    
@@ -410,7 +410,7 @@ public void Skill2()
     {
         t2 = 0;
         sk2 = true;
-         GetComponent<NetworkView>().RPC("SK2K", RPCMode.AllBuffered);
+         GetComponent<NetworkView>().RPC("SK2K", RPCMode.All);
 
   
    
@@ -445,7 +445,7 @@ public void Skill3()
         t3 = 0;
         sk3 = true;
         
-         GetComponent<NetworkView>().RPC("SK3K", RPCMode.AllBuffered);
+         GetComponent<NetworkView>().RPC("SK3K", RPCMode.All);
   
    
     }
@@ -487,7 +487,10 @@ GameObject BanC = (GameObject)Instantiate(Xoay, ce.transform.position, Quaternio
        // jumpHigh; otherwise it is pushed away at half speed with no lift.
        if(col.tag == "danh")
        {
+        if(GetComponent<NetworkView>().isMine)
+        {
         GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+        }
         hurt = true;
         hurt1 = true;
         int s = Random.Range(1, 9);
