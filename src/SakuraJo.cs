@@ -128,13 +128,13 @@ public class SakuraJo : MonoBehaviour {
 		}
 
 		//Dong bo mau
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 
 		// Only the owning instance sends animator state, so remote copies mirror it instead of
 		// using their own flags.
 		if (GetComponent<NetworkView> ().isMine) {
 			//dong bo Animtor
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));
 		}
 
 		// Grounded means any collider in the las layers overlaps a circle of radius 0.1 at ce.
