@@ -110,12 +110,12 @@ public class SasoriHo : MonoBehaviour {
 			chet = true;
 		}
 
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 
 		// Only the owning instance sends animation state. The argument order must match the
 		// parameter order of Aniim exactly.
 		if (GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
 		}
 
 
