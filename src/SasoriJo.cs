@@ -126,6 +126,7 @@ public class SasoriJo : MonoBehaviour {
 			// Only the owning instance broadcasts animator state. The argument order must match
 			// the parameters of Aniim.
 			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.Others, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
+			Aniim (ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
 		}
 
 
