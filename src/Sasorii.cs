@@ -202,12 +202,12 @@ public class Sasorii : MonoBehaviour
 		}
 		else if (combo == 2)
 		{
-			if (L == true)
+			if (L == true && dinh == false)
 			{
 				mybody.velocity = new Vector2(-15 * speed, mybody.velocity.y);
 			}
 
-			if (R == true)
+			if (R == true && dinh == false)
 			{
 				mybody.velocity = new Vector2(15 * speed, mybody.velocity.y);
 			}
