@@ -157,11 +157,11 @@ public class SasoriiEn : MonoBehaviour
         // A new coroutine starts every frame. Each one applies the side seen in its frame 0.5 s
         // later, so the fighter turns about half a second after the target crosses over. The sk3
         // check happens only when the coroutine starts.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         } 
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
