@@ -207,12 +207,12 @@ public class SasoriiPla : MonoBehaviour
 		}
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// sac tan cong quay mat
-		if (base.transform.position.x > plaa[m].transform.position.x)
+		if (plaa.Length > 0 && base.transform.position.x > plaa[m].transform.position.x)
 		{
 			StartCoroutine(XOOay1());
 
 		}
-		else
+		else if (plaa.Length > 0)
 		{
 			StartCoroutine(XOOay2());
 		}
