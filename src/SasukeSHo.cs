@@ -458,7 +458,7 @@ gameObject.GetComponent<AudioSource>().Play();
 /// </summary>
 void OnTriggerEnter2D(Collider2D col){
 		if(col.tag == "danh" ){
-			gameObject.GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			gameObject.GetComponent<NetworkView>().RPC("AudiDau",RPCMode.All);
 			hurt = true;
 			hurt1 = true;
 			int tiAn = UnityEngine.Random.Range(1,9);
