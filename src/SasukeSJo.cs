@@ -111,10 +111,10 @@ void Update ()
 	
 	// Every copy refreshes its bar each frame, and only the owner sends the Animator flags and
 	// |velocity.x|.
-	GetComponent<NetworkView>().RPC("Mauu",RPCMode.AllBuffered);
+	GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 	if (GetComponent<NetworkView>().isMine) {
 		GetComponent<NetworkView>().RPC ("Aniim",
-			RPCMode.AllBuffered,
+			RPCMode.All,
 			ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
 	}
 	
