@@ -217,15 +217,16 @@ public class SasukeSe : MonoBehaviour
 		}
 
 		// Calls HealthPla.TruMau every frame while hurt1 holds and cancels charging. After hu1
-		// seconds the hurt and knockdown flags clear; hurt2 does the same with TruNhiuMau and hu2.
+		// seconds hurt1 ends, and the hurt and knockdown flags clear unless hurt2 still runs;
+		// hurt2 does the same with TruNhiuMau and hu2.
 		if(hurt1 == true){
 			hoi = false;
 			HealthPla.TruMau ();
 			ht1 += Time.deltaTime;
 			if (ht1 > hu1) {
-				die = false;
+				die = die && hurt2;
 				ht1 = 0;
-				hurt = false;
+				hurt = hurt2;
 				hurt1 = false;
 			}
 		}
@@ -235,9 +236,9 @@ public class SasukeSe : MonoBehaviour
 			HealthPla.TruNhiuMau ();
 			ht2 += Time.deltaTime;
 			if (ht2 > hu2) {
-				die = false;
+				die = die && hurt1;
 				ht2 = 0;
-				hurt = false;
+				hurt = hurt1;
 				hurt2 = false;
 			}
 		}
@@ -338,10 +339,11 @@ public class SasukeSe : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// After half a second, sets velocity to three times speed toward the facing at that moment.
+	/// After half a second, unless hurt, sets velocity to three times speed toward the facing at that moment.
 	/// </summary>
 	IEnumerator SKK1(){
 		yield return new WaitForSeconds (0.5f);
+		if (hurt) yield break;
 			if (transform.localScale.x > 0) {
 				mybody.velocity = new Vector2 (speed * 3, mybody.velocity.y);
 			} else {
