@@ -112,10 +112,12 @@ public class SasukeSeE : MonoBehaviour
         // A new facing coroutine starts every frame and each one flips the scale 0.5 s later, so
         // turning lags the target by half a second. All movement code treats the sign of
         // localScale.x as forward.
+        if(plaa.Length>0){
         if(transform.position.x > plaa[m].transform.position.x){
             StartCoroutine(XOOay1());
         }else{
             StartCoroutine(XOOay2());
+        }
         }
         if(ground==true){
             doubleJump=false;
