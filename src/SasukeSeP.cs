@@ -105,12 +105,14 @@ public class SasukeSeP : MonoBehaviour
         }
         // Ground is sampled after Movve, so Movve works with the previous frame's result.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-        // Each frame queues a coroutine that sets facing 0.5 s later, giving a half-second turning
+        // Each frame with a target queues a coroutine that sets facing 0.5 s later, giving a half-second turning
         // delay. Movement reads forward from the sign of localScale.x.
+        if(plaa.Length>0){
         if(transform.position.x > plaa[m].transform.position.x){
             StartCoroutine(XOOay1());
         }else{
             StartCoroutine(XOOay2());
+        }
         }
         if(ground==true){
             doubleJump=false;
