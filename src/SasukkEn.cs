@@ -142,9 +142,9 @@ public class SasukkEn : MonoBehaviour {
 		//checkground
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		//trueface
-		if (transform.position.x > plaa[target].transform.position.x) {
+		if (plaa.Length > 0 && transform.position.x > plaa[target].transform.position.x) {
 			StartCoroutine (XOOay1 ());
-		} else {
+		} else if (plaa.Length > 0) {
 			StartCoroutine (XOOay2 ());
 		}
 		//setJumppp
