@@ -210,13 +210,16 @@ public class SasukkPl : MonoBehaviour
 		ground = (bool)Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// A coroutine starts every frame and flips the sprite 0.5 s later, so facing lags the
 		// target's side by half a second.
-		if (base.transform.position.x > plaa[m].transform.position.x)
+		if (plaa.Length > 0 && plaa[m] != null)
 		{
-			StartCoroutine(XOOay1());
-		}
-		else
-		{
-			StartCoroutine(XOOay2());
+			if (base.transform.position.x > plaa[m].transform.position.x)
+			{
+				StartCoroutine(XOOay1());
+			}
+			else
+			{
+				StartCoroutine(XOOay2());
+			}
 		}
 		if (ground)
 		{
