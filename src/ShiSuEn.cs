@@ -120,13 +120,13 @@ public class ShiSuEn : MonoBehaviour {
             Movve();
         //acti
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-        if(transform.position.x > plaa[m].transform.position.x)
+        if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             // A coroutine starts every frame and turns the sprite 0.5 seconds later, so facing
             // trails the target by half a second. sk2 is checked only when the coroutine starts.
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
