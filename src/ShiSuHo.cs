@@ -349,7 +349,7 @@ public class ShiSuHo : MonoBehaviour {
 			// Skill 1 only fires a projectile while skill 3 is active.
 			if(sk3)
 			{
-				GetComponent<NetworkView>().RPC ("SK1K", RPCMode.AllBuffered);
+				GetComponent<NetworkView>().RPC ("SK1K", RPCMode.All);
 			}
 		}
 	}
@@ -380,12 +380,12 @@ public class ShiSuHo : MonoBehaviour {
 			if(!sk3)
 			{
 				
-				GetComponent<NetworkView>().RPC ("SK2K", RPCMode.AllBuffered);
+				GetComponent<NetworkView>().RPC ("SK2K", RPCMode.All);
 			}
 			else
 			{
 				
-				GetComponent<NetworkView>().RPC ("SKK2KK", RPCMode.AllBuffered);
+				GetComponent<NetworkView>().RPC ("SKK2KK", RPCMode.All);
 			}
 		}
 	}
@@ -475,7 +475,7 @@ public class ShiSuHo : MonoBehaviour {
 	{
 		if(col.tag =="danh")
 		{
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			AudiDau();
 			hurt =true;
 			hurt1 =true;
 			// The integer Random.Range excludes its maximum, so e is 1..8. That gives a 1-in-8
