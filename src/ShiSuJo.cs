@@ -152,10 +152,12 @@ public class ShiSuJo : MonoBehaviour {
         else { demSkil2 = 0; }
 
         // Skill 3 lasts 10 s with speed 5 and no jump. These hard-coded values replace whatever
-        // speed and jumpHigh were set to before.
+        // speed and jumpHigh were set to before, except while skill 2 roots the character.
         if (sk3) {
-            speed = 5;
-            jumpHigh = 0;
+            if (!sk2) {
+                speed = 5;
+                jumpHigh = 0;
+            }
             demSkil3 += Time.deltaTime;
             if (demSkil3 > 10) {
                 speed = 10;
@@ -167,15 +169,14 @@ public class ShiSuJo : MonoBehaviour {
         else { demSkil3 = 0; }
 
         // Each hurt state drains health for its own duration (hu1 at 1.5/s, hu2 at 2.5/s). Both
-        // can run at once. It also cancels hoi and, when it ends, clears the knockdown.
+        // can run at once. It also cancels hoi and, when the last one ends, clears the knockdown.
         if (hurt1) {
             hoi = false;
             mau -= 1.5f * Time.deltaTime;
             ht1 += Time.deltaTime;
             if (ht1 > hu1) {
-                die = false;
+                if (!hurt2) { die = false; hurt = false; }
                 ht1 = 0;
-                hurt = false;
                 hurt1 = false;
             }
         }
@@ -185,9 +186,8 @@ public class ShiSuJo : MonoBehaviour {
             mau -= 2.5f * Time.deltaTime;
             ht2 += Time.deltaTime;
             if (ht2 > hu2) {
-                die = false;
+                if (!hurt1) { die = false; hurt = false; }
                 ht2 = 0;
-                hurt = false;
                 hurt2 = false;
             }
         }
