@@ -159,7 +159,7 @@ public class TerumEn : MonoBehaviour {
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
 
-		if (sightAtt) {
+		if (sightAtt && !hurt && !chet) {
 			Attackk ();
 			hoi = false;
 		} else {
