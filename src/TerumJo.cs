@@ -411,7 +411,7 @@ public class TerumJo : MonoBehaviour {
 			t2=0;
 			sk2=true;
 			// Sent to all peers so that each one spawns its own projectile.
-			GetComponent<NetworkView>().RPC("SK2K",RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC("SK2K",RPCMode.All);
 		}
 	}
 	[RPC]
@@ -440,7 +440,7 @@ public class TerumJo : MonoBehaviour {
 			{
 				t3=0;
 				sk3=true;
-				GetComponent<NetworkView>().RPC("SK3K",RPCMode.AllBuffered);
+				GetComponent<NetworkView>().RPC("SK3K",RPCMode.All);
 			}
 		}
 	[RPC]
@@ -466,7 +466,10 @@ public class TerumJo : MonoBehaviour {
 		
 		if (col.tag=="danh")
 		{
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			if (GetComponent<NetworkView>().isMine)
+			{
+				GetComponent<NetworkView>().RPC("AudiDau",RPCMode.All);
+			}
 			hurt=true;
 			hurt1=true;
 			// Random.Range with ints excludes 9. A 1-in-8 hit knocks the fighter down and launches
