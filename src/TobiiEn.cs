@@ -136,10 +136,10 @@ float b=1.5f;
 		ground =(bool)Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
 		// Facing follows the target's side. A new coroutine starts every frame, and each flip
 		// lands 0.5 s later.
-		if(transform.position.x>plaa[m].transform.position.x){
+		if(plaa.Length>0 && transform.position.x>plaa[m].transform.position.x){
 			
 		StartCoroutine(XOOay1());
-		}else
+		}else if(plaa.Length>0)
 		{
 		StartCoroutine(XOOay2());
 		}
