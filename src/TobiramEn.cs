@@ -153,11 +153,11 @@ public class TobiramEn : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame, and each one sets facing 0.5 s later. Turning toward
         // the target therefore lags by half a second.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
@@ -173,7 +173,7 @@ public class TobiramEn : MonoBehaviour
         }
         // While the line hits, Attackk repeats every frame with a speed/4 nudge and cancels hoi.
         // Unlike the player's, att clears as soon as the line misses.
-        if (sightAtt)
+        if (sightAtt && !hurt)
         {
             Attackk();
             hoi = false;
