@@ -88,7 +88,7 @@ public class TobiramHo : MonoBehaviour
 		// its own mau. AllBuffered also stores the call for peers who connect later.
 		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
 		if (GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		// The fighter counts as grounded when a collider on layers las overlaps a 0.1-radius
 		// circle at ce. This runs after the animation RPC, so the animator receives last frame's
