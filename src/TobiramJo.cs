@@ -77,7 +77,7 @@ public class TobiramJo : MonoBehaviour
 			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
-		if (!hurt && !dinh && !die) {
+		if (!hurt && !dinh && !die && !chet) {
 			if (L) {
 				mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 			}
@@ -257,6 +257,9 @@ public class TobiramJo : MonoBehaviour
 
 	public void JuMp ()
 	{
+		if (chet) {
+			return;
+		}
 		if (ground) {
 			
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
@@ -269,6 +272,9 @@ public class TobiramJo : MonoBehaviour
 
 	public void ATTACKK ()
 	{
+		if (chet) {
+			return;
+		}
 		att = true;
 		// Lunges a quarter of speed toward the facing given by the scale sign, e.g. 2.5 with speed
 		// 10. The lunge is 0 during a skill.
@@ -281,9 +287,9 @@ public class TobiramJo : MonoBehaviour
 
 	public void Skill1 ()
 	{
-		// Skills exclude one another and are refused while hurt or recharging. Starting one resets
+		// Skills exclude one another and are refused while hurt, dead or recharging. Starting one resets
 		// its cooldown timer to 0.
-		if (!hurt && !sk3 && !sk2 && !hoi) {
+		if (!hurt && !sk3 && !sk2 && !hoi && !chet) {
 			t1 = 0;
 			sk1 = true;
 		}
@@ -291,7 +297,7 @@ public class TobiramJo : MonoBehaviour
 
 	public void Skill2 ()
 	{
-		if (!hurt && !sk3 && !sk1 && !hoi) {
+		if (!hurt && !sk3 && !sk1 && !hoi && !chet) {
 			
 			t2 = 0;
 			sk2 = true;
@@ -323,7 +329,7 @@ public class TobiramJo : MonoBehaviour
 
 	public void Skill3 ()
 	{
-		if (!hurt && !sk1 && !sk2 && !hoi) {
+		if (!hurt && !sk1 && !sk2 && !hoi && !chet) {
 			t3 = 0;
 			sk3 = true;
 			GetComponent<NetworkView> ().RPC ("SK3K", RPCMode.AllBuffered);
