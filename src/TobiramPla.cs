@@ -144,10 +144,12 @@ public class TobiramPla : MonoBehaviour {
 
 		// The facing flip lands 0.5 s after this frame, so turning lags the target by half a
 		// second. No flip starts while skill 2 is active.
-		if (transform.position.x > plaa [m].transform.position.x) {
-			StartCoroutine (XOOay1 ());
-		} else {
-			StartCoroutine (XOOay2 ());
+		if (plaa.Length > 0) {
+			if (transform.position.x > plaa [m].transform.position.x) {
+				StartCoroutine (XOOay1 ());
+			} else {
+				StartCoroutine (XOOay2 ());
+			}
 		}
 
 
@@ -160,7 +162,7 @@ public class TobiramPla : MonoBehaviour {
 			sightAtt = Physics2D.Linecast (stat.transform.position, attt.transform.position, mas);
 		}
 		// Seeing an enemy in the attack line cancels charging.
-		if (sightAtt) {
+		if (sightAtt && !hurt && !chet) {
 			Attackk ();
 			hoi = false;
 		} else {
