@@ -126,10 +126,12 @@ public class TsunadEne : MonoBehaviour {
 
         // A turn coroutine starts every frame and flips facing only after 0.5 s, so turning lags
         // the target by half a second. The skill check runs before the wait, not after it.
-        if (transform.position.x > plaa[m].transform.position.x) {
-            StartCoroutine ("XOOay1");
-        } else {
-            StartCoroutine ("XOOay2");
+        if (plaa.Length > 0) {
+            if (transform.position.x > plaa[m].transform.position.x) {
+                StartCoroutine ("XOOay1");
+            } else {
+                StartCoroutine ("XOOay2");
+            }
         }
 
         if (ground == true) {
