@@ -1,6 +1,6 @@
 /*
  * Runs one networked fighter. Each frame Update clamps x to [-8.4, 8.4], advances the cooldowns
- * t1–t3, and sends the health bar and animator flags to every peer through buffered RPCs. It then
+ * t1–t3, and sends the health bar and animator flags to every peer through RPCs. It then
  * applies held run input, the double-tap dash, the attack and skill lock timers, and the health
  * drain of the two hurt states. The pad methods only set flags and velocities that Update acts on
  * later. Trigger callbacks set hurt, hurt1/hurt2 and die and apply knockback, and Skill1 and
@@ -88,12 +88,12 @@ public class TsunadHo : MonoBehaviour {
         if (hoi) { t1 += 2*Time.deltaTime; t2 += 2 * Time.deltaTime; t3 += 2 * Time.deltaTime; }
         if (mau<=0) { chet = true; }
         // Every instance sends this every frame, and each receiver redraws from its own mau.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         if (GetComponent<NetworkView>().isMine)
         {
             // Only the owner pushes animator state. The ground sent here is last frame's value,
             // because it is recomputed just below.
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         // Grounded means some collider on layers las lies within 0.1 units of ce.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
