@@ -252,7 +252,7 @@ public class TsunadJo : MonoBehaviour {
     /// No cooldown check here: the call resets t1 whenever the state checks pass.
     /// </summary>
     public void Skill1(){ if (!hurt && !sk3 && !sk2 && !hoi) { t1 = 0; sk1 = true;
-            GetComponent<NetworkView>().RPC("SK1K", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("SK1K", RPCMode.All);
         } }
     [RPC]
     void SK1K() { StartCoroutine(SKK1()); }
@@ -275,7 +275,7 @@ public class TsunadJo : MonoBehaviour {
     /// Skill3 needs the same state checks, restarts t3 and triggers SKK3 on all peers.
     /// </summary>
     public void Skill3() { if (!hurt && !sk1 && !sk2 && !hoi) { t3 = 0;sk3 = true;
-            GetComponent<NetworkView>().RPC("SK3K", RPCMode.AllBuffered);
+            GetComponent<NetworkView>().RPC("SK3K", RPCMode.All);
         } }
     [RPC]
     void SK3K() { StartCoroutine(SKK3()); }
@@ -300,7 +300,7 @@ public class TsunadJo : MonoBehaviour {
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            if (GetComponent<NetworkView>().isMine) GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
             hurt = true;
             hurt1 = true;
             // The integer range is 1–8. Only a 1 launches with die set, and the rest push sideways
