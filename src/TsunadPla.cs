@@ -138,9 +138,9 @@ public class TsunadPla : MonoBehaviour {
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// A new coroutine starts every frame and flips the sprite after 0.5 s, so turning to face
 		// the target lags by half a second.
-		if (transform.position.x > plaa [m].transform.position.x) {
+		if (plaa.Length > 0 && transform.position.x > plaa [m].transform.position.x) {
 			StartCoroutine(XOOay1());
-		} else {
+		} else if (plaa.Length > 0) {
 			StartCoroutine(XOOay2());
 		}
 
