@@ -79,6 +79,13 @@ public class OnlineTests : Play, IDisposable
         Assert.Contains("phong3", File.ReadAllText(rooms));
         Join("phong3");
         Assert.Contains("error: no button phong3", Output.ToString());
+
+        // A refresh that found no room does not stop the next one from listing a new room.
+        MasterServer.ProcessId = self;
+        MasterServer.RegisterHost("Naturo", "phong4");
+        MasterServer.ProcessId = self + 1;
+        Run("click NetworkManager.RefreshHostList", "wait 0.05", "gui phong4");
+        Assert.Contains("pressed phong4", Output.ToString());
     }
 
     [Fact]

@@ -38,6 +38,8 @@ public class SceneTests : Play
         Assert.NotNull(Find<Narutoo>());
         Assert.NotNull(Find<SasukkPl>());
         Assert.NotNull(Find<SakurPLa>());
+        // The computer fighters wait for a target instead of failing while the hero spawns.
+        Assert.DoesNotContain(Engine.Errors, e => !e.StackTrace.Contains("CameraMove"));
         Assert.Null(Find<Control1>());
         Run("wait 2");
         Assert.NotNull(Find<Control1>());
