@@ -106,12 +106,12 @@ public class GaiiHo : MonoBehaviour {
 			chet = true;
 		}
 
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 
 		if (GetComponent<NetworkView> ().isMine) {
 			// Only the owning peer broadcasts animator state; the argument order must match the
 			// Aniim parameter list.
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
 		}
 		// Ground is sampled after the Aniim send, so that frame's animation uses the previous
 		// frame's ground value.

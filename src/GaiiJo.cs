@@ -130,13 +130,13 @@ public class GaiiJo : MonoBehaviour
         {
             chet = true;
         }
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
 
         if (GetComponent<NetworkView>().isMine)
         {
             // Only the owner sends animation state and other peers mirror it. The argument order
             // must match Aniim.
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
 

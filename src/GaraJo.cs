@@ -153,12 +153,12 @@ public class GaraJo : MonoBehaviour
         }
 
         // Sent by every copy every frame; each receiver scales MMa from its own mau.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         
         // Only the owning copy sends the animator state, so all peers mirror the owner.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         // The animator was already sent the previous frame's ground value above.

@@ -128,9 +128,9 @@ public class HashiRJo : MonoBehaviour
 		
 		// Every instance pushes the bar update. Only the owner sends animation state, with speed
 		// sent as absolute horizontal velocity.
-		GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
 		if (GetComponent<NetworkView>().isMine) {
-			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
+			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
 		}
 
 		// Grounded means any collider on layers las lies within 0.1 units of ce.

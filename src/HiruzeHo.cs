@@ -135,14 +135,14 @@ public class HiruzeHo : MonoBehaviour
 		}
 
 		// Sent every frame to all peers, so each copy redraws the bar from its own mau.
-		GetComponent<NetworkView>().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC ("Mauu", RPCMode.All);
 
 		if (GetComponent<NetworkView>().isMine) 
 		{
 
 			// Only the owning instance sends animator values; speed is sent as the absolute
 			// horizontal velocity, so facing does not affect it.
-			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 
 		
 		}

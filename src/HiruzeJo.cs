@@ -1,6 +1,6 @@
 /*
  * Drives a networked fighter through a legacy NetworkView. The owning peer sends its animator
- * state to all peers every frame through the buffered Aniim RPC, and every copy redraws the health
+ * state to all peers every frame through the Aniim RPC, and every copy redraws the health
  * bar through Mauu. The public methods Left, Right, JuMp, ATTACKK and Skill1 to Skill3 are input
  * entry points that only set flags and velocities. Update turns those flags into movement, dashes,
  * skill locks, cooldown counts and damage over time. Projectile skills start through RPCs, so each
@@ -123,12 +123,12 @@ public class HiruzeJo : MonoBehaviour
             chet = true;
         }
         // Mauu runs on every peer's copy of this object and uses that copy's own mau.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         // Only the owning peer sends animator state, so remote copies mirror the owner's flags and
         // speed rather than their own.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         
         // The fighter is grounded when anything on layers las lies within 0.1 units of ce. JuMp

@@ -80,12 +80,12 @@ public class ItachHo : MonoBehaviour {
 			chet = true;
 		}
 		// This runs every frame on every peer, so the health bar keeps refreshing on all clients.
-		GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
 		if (GetComponent<NetworkView>().isMine) {
 			// Only the owner broadcasts animation state. The argument order must match the Aniim
 			// parameter list. The ground value sent here is the one from the previous frame,
 			// because it is sampled below.
-			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<NetworkView>().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		if (!hurt && !dinh && !die) {

@@ -107,11 +107,11 @@ public class KakasiHo : MonoBehaviour {
 		if(mau<=0){
 			chet = true;
 		}
-		GetComponent <NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent <NetworkView> ().RPC ("Mauu", RPCMode.All);
 		// Only the owner sends animation state. The speed parameter is sent as an absolute value,
 		// so facing direction does not affect it.
 		if(GetComponent<NetworkView>().isMine){
-			GetComponent <NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent <NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 		}
 		ground=(bool)Physics2D.OverlapCircle(ce.transform.position,0.1F, las);
 		// Walking is ignored while hurt, pinned to a wall in mid-air (dinh), or knocked down.

@@ -142,14 +142,14 @@ public class KakasiJo : MonoBehaviour {
 			chet = true;
 		}
 
-		GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
 
 
 		//cho nhan vat di chuyen
 		if (GetComponent<NetworkView> ().isMine == true) {
 			// Only the owner sends animator flags, so remote copies mirror the owner. The argument
 			// order must match the parameters of Aniim.
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		// Sampled after the RPC above, so the animator gets last frame's ground state.
 		ground = (bool)Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);

@@ -145,12 +145,12 @@ public class KilBeJo : MonoBehaviour
 		}
 
 
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 	
 		// Only the owning instance broadcasts animator state. Every peer, including this one,
 		// applies it in Aniim.
 		if (GetComponent<NetworkView> ().isMine) {
-		GetComponent<NetworkView> ().RPC("Aniim",RPCMode.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
+		GetComponent<NetworkView> ().RPC("Aniim",RPCMode.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
 	}
 
 		// Sampled after the broadcast above, so Aniim receives the previous frame's ground value.

@@ -130,9 +130,9 @@ public class KisamHo : MonoBehaviour {
 		}
 		// Every instance broadcasts the health-bar refresh each frame. Animator state is sent only
 		// by the owner, so remote copies mirror the owner's flags and speed.
-		GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
 		if(GetComponent<NetworkView>().isMine){
-			GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground,att, sk1, sk2, sk3, hurt, die, hoi, chet,  Mathf.Abs(mybody.velocity.x), SS);  
+			GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground,att, sk1, sk2, sk3, hurt, die, hoi, chet,  Mathf.Abs(mybody.velocity.x), SS);  
 		}
 			ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 				if(!hurt && !die)

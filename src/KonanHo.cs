@@ -134,14 +134,14 @@ public class KonanHo : MonoBehaviour {
 
 		// Every instance, owner or not, asks all peers to resize the health bar from its own mau
 		// each frame.
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 
 
 		// Only the owner sends animator state, so remote copies follow the owner's flags and
 		// speed. The ground value sent here is from the previous frame, because the overlap test
 		// runs after.
 		if(GetComponent<NetworkView> ().isMine == true){
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 		}
 		// Grounded when any collider on layers las lies within 0.1 units of ce.
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);

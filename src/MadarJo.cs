@@ -109,14 +109,13 @@ public class MadarJo : MonoBehaviour {
         }
         if (mau <= 0)
         { chet = true; }
-        // Sent by every instance each frame and buffered, so peers that join later also get the
-        // health bar state.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        // Sent by every instance each frame.
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         // Only the owner sends animation state, so every copy of this character animates from the
         // owner's flags and horizontal speed.
         if (GetComponent<NetworkView>().isMine == true)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(myBody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(myBody.velocity.x));
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);

@@ -129,14 +129,13 @@ public class MadaraRiJo : MonoBehaviour
         {
             chet = true;
         }
-        // Every instance broadcasts the health bar refresh. AllBuffered also stores the call for
-        // peers that join later.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        // Every instance broadcasts the health bar refresh.
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         // Only the owner sends its flags, so remote copies mirror the owner's state. The argument
         // order must match Aniim's parameters.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         
 

@@ -164,7 +164,7 @@ public class MinatoHo : MonoBehaviour
         }
 
         // Each machine redraws the bar from its own copy of mau, since the call carries no value.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);   // mau luon chay
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);   // mau luon chay
 
         // Only the owner sends animator state, so remote copies show the owner's flags and
         // absolute horizontal speed. The ground sent here is still last frame's value, because it
@@ -172,7 +172,7 @@ public class MinatoHo : MonoBehaviour
         if (GetComponent<NetworkView>().isMine)   // ngoai tru may chinh , neu khong thi may khac
                                                   // se chay anim hai truong hop khac nhau 
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,   Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,   Mathf.Abs(mybody.velocity.x));
         }
 
 

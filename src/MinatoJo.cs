@@ -151,14 +151,14 @@ public class MinatoJo : MonoBehaviour
         }
 
         // Every machine draws the bar from its own mau, since no value is sent.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);   // mau luon chay
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);   // mau luon chay
 
         // Only the owner broadcasts animator state. The ground it sends is from last frame,
         // because the ground check comes after this call.
         if (GetComponent<NetworkView>().isMine)   // ngoai tru may chinh , neu khong thi may khac
                                                   // se chay anim hai truong hop khac nhau 
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,   Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,   Mathf.Abs(mybody.velocity.x));
         }
 
 

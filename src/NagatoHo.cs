@@ -122,12 +122,12 @@ public class NagatoHo : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		GetComponent<NetworkView>().RPC("Mauu",RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 
 		// Only the owning peer sends its state, so remote copies animate from the owner's values
 		// and not from their own.
 		if (GetComponent<NetworkView>().isMine){
-		GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+		GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 
 		// Counts as grounded when a circle of radius 0.1 at ce overlaps any collider on the las

@@ -114,10 +114,10 @@ public class NarutohHo : MonoBehaviour {
 		}
 		// Every instance sends Mauu each frame, but only the owner sends Aniim, so remote copies
 		// show the owner's animator values.
-		GetComponent<NetworkView>().RPC ("Mauu",RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC ("Mauu",RPCMode.All);
 		if(GetComponent<NetworkView>().isMine)
 		{
-			GetComponent<NetworkView>().RPC ("Aniim",RPCMode.AllBuffered,ground , att,  sk1,  sk2,  sk3,hurt , die,hoi,chet,  Mathf.Abs (mybody.velocity.x),SS);
+			GetComponent<NetworkView>().RPC ("Aniim",RPCMode.All,ground , att,  sk1,  sk2,  sk3,hurt , die,hoi,chet,  Mathf.Abs (mybody.velocity.x),SS);
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 

@@ -102,12 +102,12 @@ public class RakageHo : MonoBehaviour
         {
             chet = true;
         }
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         // Only the owning peer sends its state. The ground value sent here is the one measured
         // last frame, because the overlap test below runs after the send.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);

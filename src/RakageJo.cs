@@ -83,12 +83,12 @@ public class RakageJo : MonoBehaviour
         {
             chet = true;
         }
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         // Only the owner sends Aniim. ground is still last frame's value here, because it is
         // measured on the next line.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 

@@ -100,10 +100,10 @@ transform.position = new Vector3(Mathf.Clamp(transform.position.x, -8.4f, 8.4f),
      
 // Mauu is sent by every instance every frame, while the animation state is sent only by the owning
 // peer so remote copies mirror it.
-GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
 if(GetComponent<NetworkView>().isMine)
 {
-GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered , ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x) ) ;
+GetComponent<NetworkView>().RPC("Aniim", RPCMode.All , ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x) ) ;
 }
   // Grounded means any collider on layer mask las lies within a 0.1 radius of ce.
   ground = Physics2D.OverlapCircle(ce.transform.position, .1f, las);

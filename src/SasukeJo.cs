@@ -125,12 +125,12 @@ public class SasukeJo : MonoBehaviour {
         }
         // Every instance sends its health each frame so the bar updates on all peers. Buffered
         // calls also reach players who join later.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         // Only the owning instance sends animation state, so peers mirror the owner rather than
         // their own copy.
         if (GetComponent<NetworkView>().isMine)
         {
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x),SS);
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x),SS);
         }
         
         // ground is updated after the animation call, so peers get the previous frame's ground

@@ -121,10 +121,10 @@ void Update ()
 	
 	// Mauu is sent from every copy every frame. The owner alone sends Aniim with its own flags and
 	// horizontal speed, so remote Animators follow the owner.
-	GetComponent<NetworkView>().RPC("Mauu",RPCMode.AllBuffered);
+	GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 	if (GetComponent<NetworkView>().isMine) {
 		GetComponent<NetworkView>().RPC ("Aniim",
-			RPCMode.AllBuffered,
+			RPCMode.All,
 			ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS);
 	}
 	

@@ -97,12 +97,12 @@ public class ShiSuHo : MonoBehaviour {
 		}
 
 			// Rescales the health bar on every peer each frame.
-			GetComponent<NetworkView>().RPC ("Mauu",RPCMode.AllBuffered);
+			GetComponent<NetworkView>().RPC ("Mauu",RPCMode.All);
 				if(GetComponent<NetworkView>().isMine)
 				{
 			// Only the owning peer broadcasts its state. Every peer then applies it to its own
 			// copy of the animator.
-			GetComponent<NetworkView>().RPC("Aniim",RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView>().RPC("Aniim",RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 				}
 
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);

@@ -96,11 +96,11 @@ public class TerumHo: MonoBehaviour
 		}
 
 
-		GetComponent<NetworkView>().RPC("Mauu",RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 		if(GetComponent<NetworkView>().isMine)
 		{
 			// The argument order must match the parameters of Aniim.
-			GetComponent<NetworkView>().RPC("Aniim",RPCMode.AllBuffered,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView>().RPC("Aniim",RPCMode.All,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs(mybody.velocity.x));
 		}
 	
 

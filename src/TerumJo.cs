@@ -106,13 +106,13 @@ public class TerumJo : MonoBehaviour {
 
 		// Every instance, owner or not, rescales the bar on all peers each frame, and buffered
 		// calls are replayed to peers that join later.
-		GetComponent<NetworkView>().RPC("Mauu",RPCMode.AllBuffered);
+		GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 
 		// Only the owner sends animation state, so remote copies mirror it. The last argument is
 		// horizontal speed without its sign.
 		if (GetComponent<NetworkView>().isMine)
 		{
-			GetComponent<NetworkView>().RPC("Aniim",RPCMode.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView>().RPC("Aniim",RPCMode.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 
 		}
 

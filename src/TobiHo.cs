@@ -110,12 +110,12 @@ public class TobiHo : MonoBehaviour {
 
 
 		// Every instance, owned or not, rescales the bar on all peers each frame.
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 
 	// Only the owner broadcasts animation flags, so remote copies follow it; the ground value sent
 	// here is last frame's, because the overlap test runs below.
 	if (GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView> ().RPC("Aniim",RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC("Aniim",RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 	}
 
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);

@@ -105,12 +105,12 @@ public class TobiJo : MonoBehaviour {
 		
 		
 		
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 		
 		// Only the owning peer broadcasts its flags; the ground value sent is from the previous
 		// frame, since the overlap test comes after.
 		if (GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView> ().RPC("Aniim",RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC("Aniim",RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 		}
 		
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);

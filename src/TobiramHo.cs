@@ -85,8 +85,8 @@ public class TobiramHo : MonoBehaviour
 		}
 		
 		// Every copy sends this each frame with no arguments, so each receiver scales its bar from
-		// its own mau. AllBuffered also stores the call for peers who connect later.
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		// its own mau.
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 		if (GetComponent<NetworkView> ().isMine) {
 			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}

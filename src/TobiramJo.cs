@@ -72,9 +72,9 @@ public class TobiramJo : MonoBehaviour
 			chet = true;
 		}
 
-		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.AllBuffered);
+		GetComponent<NetworkView> ().RPC ("Mauu", RPCMode.All);
 		if (GetComponent<NetworkView> ().isMine) {
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		if (!hurt && !dinh && !die && !chet) {

@@ -82,12 +82,12 @@ public class TsunadJo : MonoBehaviour {
         if (hoi) { t1 += 2 * Time.deltaTime; t2 += 2 * Time.deltaTime; t3 += 2 * Time.deltaTime; }
         if (mau<=0) { chet = true; }
         // Sent by every instance each frame. Receivers scale the bar from their own copy of mau.
-        GetComponent<NetworkView>().RPC("Mauu", RPCMode.AllBuffered);
+        GetComponent<NetworkView>().RPC("Mauu", RPCMode.All);
         if (GetComponent<NetworkView>().isMine)
         {
             // Only the owning peer replicates animator flags, and the ground value sent is last
             // frame's.
-            GetComponent<NetworkView>().RPC("Aniim", RPCMode.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<NetworkView>().RPC("Aniim", RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         // The overlap test uses a 0.1-unit circle at ce against layers las.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
