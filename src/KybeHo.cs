@@ -3,7 +3,7 @@
  * cooldowns and turns the held direction flags into velocity. It also counts down the attack,
  * skill and hurt states. The public methods only set flags or velocity, and Update applies their
  * lasting effects. Trigger and collision callbacks put the fighter into hurt states that drain mau
- * over time. The owning copy sends its flags to the other copies through Aniim, and every copy
+ * over time. The owning copy sends its flags to every copy through Aniim, and every copy
  * sends Mauu so the others resize the bar tagged "Mau".
  */
 using UnityEngine;
@@ -121,7 +121,7 @@ public class KybeHo : MonoBehaviour {
 		// Animation
 		if (GetComponent<NetworkView> ().isMine) {
 			// Animation
-			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.Others,
+			GetComponent<NetworkView> ().RPC ("Aniim", RPCMode.All,
 			                                  ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 		}
 
@@ -331,8 +331,8 @@ public class KybeHo : MonoBehaviour {
 		if (!hurt && !sk3 && !sk1 && !hoi) {
 			t2 = 0;
 			sk2 = true;
-			// The projectile is spawned only on the other copies, through SK2K.
-			GetComponent<NetworkView>().RPC("SK2K",RPCMode.Others);
+			// Every copy runs SK2K and spawns the projectile.
+			GetComponent<NetworkView>().RPC("SK2K",RPCMode.All);
 		}
 	}
 	[RPC]void SK2K(){

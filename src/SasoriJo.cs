@@ -397,7 +397,7 @@ public class SasoriJo : MonoBehaviour {
 				t2 = 0;
 				sk2 = true;
 				if(!SS){
-				GetComponent<NetworkView>().RPC ("SK2K", RPCMode.Others);
+				GetComponent<NetworkView>().RPC ("SK2K", RPCMode.All);
 				}
 					
 			}
@@ -432,7 +432,7 @@ public class SasoriJo : MonoBehaviour {
 			if (ground) {
 				t3 = 0;
 				sk3 = true;
-				GetComponent<NetworkView>().RPC ("SK3K", RPCMode.Others);
+				GetComponent<NetworkView>().RPC ("SK3K", RPCMode.All);
 				
 			}
 		}
@@ -442,7 +442,7 @@ public class SasoriJo : MonoBehaviour {
 			if (ground) {
 				t3 = 0;
 				sk3 = true;
-				GetComponent<NetworkView>().RPC ("SK3KK", RPCMode.Others);
+				GetComponent<NetworkView>().RPC ("SK3KK", RPCMode.All);
 				
 			}
 		}

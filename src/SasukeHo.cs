@@ -98,9 +98,9 @@ public class SasukeHo : MonoBehaviour {
 		// Sent every frame so the other side's health bar follows this copy's mau.
 		GetComponent<NetworkView>().RPC("Mauu",RPCMode.Others);
 		if (GetComponent<NetworkView>().isMine) {
-			// Only the owning copy broadcasts animator state; remote copies apply it in Aniim.
+			// Only the owning copy broadcasts animator state; every copy applies it in Aniim.
 			// Speed is sent as an absolute value.
-			GetComponent<NetworkView>().RPC("Aniim",RPCMode.Others, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+			GetComponent<NetworkView>().RPC("Aniim",RPCMode.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
 	}
 		//check đất
 		ground = Physics2D.OverlapCircle(ce.position, 0.1f, las);
@@ -328,7 +328,7 @@ public class SasukeHo : MonoBehaviour {
 							t1 = 0;
 							sk1 = true;
 							if (SS == true) {
-								GetComponent<NetworkView>().RPC("SK1K",RPCMode.Others);
+								GetComponent<NetworkView>().RPC("SK1K",RPCMode.All);
 							}
 						}
 						}
@@ -340,7 +340,7 @@ public class SasukeHo : MonoBehaviour {
 			if (sk3 == true) {
 				t1 = 0;
 				sk1 = true;
-				GetComponent<NetworkView>().RPC("SK1K1",RPCMode.Others);
+				GetComponent<NetworkView>().RPC("SK1K1",RPCMode.All);
 			}
 		}
 	}
@@ -354,10 +354,10 @@ public class SasukeHo : MonoBehaviour {
 							t2 = 0;
 							sk2 = true;
 							if (SS != true) {
-								GetComponent<NetworkView>().RPC("SK2K",RPCMode.Others);
+								GetComponent<NetworkView>().RPC("SK2K",RPCMode.All);
 							}
 							else {
-								GetComponent<NetworkView>().RPC("SK2K2",RPCMode.Others);
+								GetComponent<NetworkView>().RPC("SK2K2",RPCMode.All);
 							}
 						}
 					}
@@ -397,7 +397,7 @@ public class SasukeHo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Effect RPCs are sent with RPCMode.Others, so these run on the other peer's copy.
+	/// Effect RPCs are sent with RPCMode.All, so these run on every copy.
 	/// </summary>
 	[RPC]
 	void SK1K() {
