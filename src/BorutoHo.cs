@@ -151,7 +151,7 @@ public class BorutoHo : MonoBehaviour {
 								tapCount = 0;
 								tapTimer = 0;	
 						}
-				} else if (tapCount == 2) {
+				} else if (tapCount >= 2) {
 						// For one frame the speed is 15 times normal, e.g. 10 becomes 150 in the
 						// held direction.
 						if (L)

@@ -153,7 +153,7 @@ public class BorutoJo : MonoBehaviour {
 				a = 0;
 			}
 		}
-		else if (c == 2)
+		else if (c >= 2)
 		{
 			if (L)
 			{

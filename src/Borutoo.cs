@@ -113,7 +113,7 @@ public class Borutoo : MonoBehaviour
                 tapCount = 0;
                 tapTimer = 0;
             }
-        }else if(tapCount == 2)
+        }else if(tapCount >= 2)
         {
             if (L)
             {

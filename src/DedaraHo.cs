@@ -125,7 +125,7 @@ public class DedaraHo : MonoBehaviour {
 				c = 0;
 				a = 0;
 			}
-		} else if (c == 2) {
+		} else if (c >= 2) {
 			// Unlike walking, this burst is not gated by dinh, though Left/Right only count
 			// presses while not hurt, die or chet.
 			if (L == true) {

@@ -116,7 +116,7 @@ public class DedaraJo : MonoBehaviour {
 				tapCount = 0;
 				tapTimer = 0;
 			}
-		} else if (tapCount == 2) {
+		} else if (tapCount >= 2) {
 			if (L) {
 				mybody.velocity = new Vector2 (-15 * speed, mybody.velocity.y);
 			}

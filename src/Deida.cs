@@ -100,7 +100,7 @@ public class Deida : MonoBehaviour {
 				a = 0;
 			}
 		}
-		else if(c == 2)
+		else if(c >= 2)
 		{
 		if(L)
 		{

@@ -147,7 +147,7 @@ public class Gaii : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {

@@ -187,7 +187,7 @@ public class GaiiJo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {

@@ -72,7 +72,7 @@ public class Gara : MonoBehaviour {
         // second tap inside it makes c 2, otherwise c and a reset.
         if (c == 1) { a += Time.deltaTime;    
             if (a > b) { c = 0;a = 0; }       
-        }else if (c == 2) { 
+        }else if (c >= 2) { 
             // The dash sets 15 times speed for this single frame, e.g. speed 10 gives 150, then c
             // and a reset.
             if (L) { mybody.velocity = new Vector2(-15 * speed, mybody.velocity.y); }

@@ -228,7 +228,7 @@ public class GaraHo : MonoBehaviour
                 timer = 0;
             }
         }
-        else if(count == 2)
+        else if(count >= 2)
         {
             if (L)
             {

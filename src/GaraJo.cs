@@ -206,7 +206,7 @@ public class GaraJo : MonoBehaviour
                 timer = 0;
             }
         }
-        else if(count == 2)
+        else if(count >= 2)
         {
             if (L)
             {

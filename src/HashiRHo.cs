@@ -188,7 +188,7 @@ public class HashiRHo : MonoBehaviour
 				a = 0;
 			}
 		}
-        else if (c == 2) 
+        else if (c >= 2) 
         {
 			if (L) 
             {

@@ -180,7 +180,7 @@ public class HashiRJo : MonoBehaviour
 				a = 0;
 			}
 		}
-        else if (c == 2) 
+        else if (c >= 2) 
         {
 			if (L) 
             {

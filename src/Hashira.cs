@@ -193,7 +193,7 @@ public class Hashira : MonoBehaviour
                 a = 0;
             }
         }
-        else if(c==2)
+        else if(c>=2)
         {
             // c is 2 when a second press landed inside the window. The held direction then gets
             // 15x speed for this one frame (speed 10 gives 150), replacing the steering above.

@@ -332,7 +332,7 @@ public class HidanHo : MonoBehaviour {
 			}
 
 		}
-		else if(c == 2)
+		else if(c >= 2)
 		{
 			if(L)
 			{

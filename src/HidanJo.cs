@@ -316,7 +316,7 @@ public class HidanJo : MonoBehaviour {
 			}
 
 		}
-		else if(c == 2)
+		else if(c >= 2)
 		{
 			if(L)
 			{

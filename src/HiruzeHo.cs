@@ -197,7 +197,7 @@ public class HiruzeHo : MonoBehaviour
 
 					}
 
-		} else if (c == 2) {
+		} else if (c >= 2) {
 
 			if (L) {
 

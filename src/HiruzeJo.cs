@@ -177,7 +177,7 @@ public class HiruzeJo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {

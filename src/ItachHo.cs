@@ -122,7 +122,7 @@ public class ItachHo : MonoBehaviour {
 				a=0;
 			}
 		}
-		else if(c==2){
+		else if(c>=2){
 			if (L) {
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);
 			}

@@ -139,7 +139,7 @@ public class ItachJo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // R is applied after L, so if both are held, right wins.
             if (L)

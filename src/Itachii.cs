@@ -148,7 +148,7 @@ public class Itachii : MonoBehaviour {
 					a = 0;
 				}
 
-			} else if (c == 2) {
+			} else if (c >= 2) {
 				// A second press within the window sets 15 times walking speed for this one frame
 				// (speed 10 gives 150). On the next frame the held-direction code sets the
 				// velocity back.

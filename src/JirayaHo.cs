@@ -247,7 +247,7 @@ GetComponent<NetworkView>().RPC("Mauu",RPCMode.All);
 			a =0;
 		}
 	}
-	else if(c==2)
+	else if(c>=2)
 	{
 		 // A second press within the window sets a one-frame burst of 15×speed, for example 150
 		 // when speed is 10. On the next frame the steering above rewrites it to ±speed if L or R

@@ -159,7 +159,7 @@ public class JirayaJo : MonoBehaviour
                 c = 0; a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press inside the window gives one frame of 15x speed in the held direction
             // (speed 10 gives ±150), then the counter resets.

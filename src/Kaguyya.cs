@@ -158,7 +158,7 @@ public class Kaguyya : MonoBehaviour
                 c = 0;
                 a = 0;
             }
-        }else if(c == 2)
+        }else if(c >= 2)
         {
             if (L)
             {

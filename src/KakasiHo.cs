@@ -143,7 +143,7 @@ public class KakasiHo : MonoBehaviour {
 				a=0;
 			}
 		}
-		else if(c==2){
+		else if(c>=2){
 			if(L){
 				mybody.velocity = new Vector2(-15*speed, mybody.velocity.y);
 			}

@@ -198,7 +198,7 @@ public class KakasiJo : MonoBehaviour {
 			}
 		}
 
-		if (c == 2) {
+		if (c >= 2) {
 			if (L == true) {
 				// The dash is 15 times speed, so 150 units/s when speed is 10, applied once. While
 				// the button stays held, the next frame's steering overwrites it.

@@ -121,7 +121,7 @@ public class Kakkashi : MonoBehaviour {
                 c = 0;
                 a = 0;
             }
-        } else if (c == 2) {
+        } else if (c >= 2) {
             // Only this frame gets 15x speed, for example 150 at speed 10. While the button is
             // held, the next Update's walking code sets velocity back to speed.
             if (L) {

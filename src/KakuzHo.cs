@@ -179,7 +179,7 @@ public class KakuzHo : MonoBehaviour {
                 a = 0;
             }
         }
-            else if (c == 2)
+            else if (c >= 2)
         {
             if (L == true)
             {

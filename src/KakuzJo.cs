@@ -163,7 +163,7 @@ public class KakuzJo : MonoBehaviour {
                 a = 0;
             }
         }
-            else if (c == 2)
+            else if (c >= 2)
         {
             if (L == true)
             {

@@ -137,7 +137,7 @@ public class Kakuzu : MonoBehaviour
                 a = 0;
             }
         }
-        else if(c == 2)
+        else if(c >= 2)
         {
             // The dash sets 15x speed for a single frame, e.g. 150 units/s when speed is 10, then
             // clears the counter.

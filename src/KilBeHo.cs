@@ -160,7 +160,7 @@ public class KilBeHo : MonoBehaviour {
 				a = 0;
 			}
 			
-		} else if (c == 2) {
+		} else if (c >= 2) {
 			// The dash is 15 times speed for one frame, so a speed of 10 gives 150. Its direction
 			// comes from whichever of L or R is still held.
 			if (L == true) {

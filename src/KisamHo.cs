@@ -179,7 +179,7 @@ public class KisamHo : MonoBehaviour {
 				a =0;
 			}
 		}
-		else if(c==2)
+		else if(c>=2)
 		{
 			if(L)
 			{

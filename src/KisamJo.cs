@@ -168,7 +168,7 @@ public class KisamJo : MonoBehaviour
             }
         }
         else
-        if (c == 2)
+        if (c >= 2)
         {
             if (L)
             {

@@ -227,7 +227,7 @@ public class Kisamee : MonoBehaviour {
 			}
 			
 		}
-		else if(tapCount ==2)
+		else if(tapCount >=2)
 		{
 			// The 15x velocity, 150 with speed 10, lasts only until the walk branch above rewrites
 			// it on the next frame while the button is still held.

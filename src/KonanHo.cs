@@ -180,7 +180,7 @@ public class KonanHo : MonoBehaviour {
 				tapCount = 0;
 				tapTimer = 0;
 			}
-		} else if (tapCount == 2) {
+		} else if (tapCount >= 2) {
 			// On the second tap, the held direction gets 15 times speed for this frame (150
 			// units/s at speed 10), then the counter resets.
 			if (L == true) {

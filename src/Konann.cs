@@ -199,7 +199,7 @@ public class Konann : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {

@@ -157,7 +157,7 @@ public class Kybe : MonoBehaviour
 				a = 0f;
 			}
 		}
-		else if (c == 2)
+		else if (c >= 2)
 		{
 			if (L)
 			{

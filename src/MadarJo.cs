@@ -148,7 +148,7 @@ public class MadarJo : MonoBehaviour {
 				a = 0;
 			}
 		}
-		else if (c == 2) {
+		else if (c >= 2) {
 			if (L) {
 				myBody.velocity = new Vector2 (-15*speed, myBody.velocity.y);
 			}	if (R) {

@@ -143,7 +143,7 @@ public class MadaraRiHo : MonoBehaviour {
             }
 
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -179,7 +179,7 @@ public class MadaraRiJo : MonoBehaviour
                 c = 0;
                 a = 0;
             }
-        }else if(c == 2)
+        }else if(c >= 2)
         {
             if (L)
             {

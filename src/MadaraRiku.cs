@@ -119,7 +119,7 @@ public class MadaraRiku : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

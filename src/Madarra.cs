@@ -97,7 +97,7 @@ public class Madarra : MonoBehaviour {
 		// this single frame (150 with speed 10), and then the counter resets.
 		if (c == 1) { 
 			a += Time.deltaTime; if (a > b) {c = 0; a = 0; }
-		} else if (c ==2) {
+		} else if (c >=2) {
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15 * speed, mybody.velocity.y);
 			}

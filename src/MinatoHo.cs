@@ -226,7 +226,7 @@ public class MinatoHo : MonoBehaviour
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
 
             if (L)

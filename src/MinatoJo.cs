@@ -212,7 +212,7 @@ public class MinatoJo : MonoBehaviour
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
 
             if (L)

@@ -144,7 +144,7 @@ public class Minatoo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {

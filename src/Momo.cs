@@ -136,7 +136,7 @@ public class Momo : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

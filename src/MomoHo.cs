@@ -211,7 +211,7 @@ public class MomoHo : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press within the window sets horizontal velocity to 15 × speed in the held
             // direction for one frame, then restarts the count; for example, speed 10 gives 150.

@@ -197,7 +197,7 @@ public class MomoJo : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press inside the window dashes at 15 × speed for one frame; for example,
             // speed 10 gives 150.

@@ -159,7 +159,7 @@ public class NagatoJo : MonoBehaviour {
                 a = 0;
             }
         }
-                else if (c == 2)
+                else if (c >= 2)
         {
             if (L == true)
             {

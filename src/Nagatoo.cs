@@ -173,7 +173,7 @@ public class Nagatoo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -210,7 +210,7 @@ public class NaruAJo : MonoBehaviour
 			}
 			
 		}
-		else if(c==2)
+		else if(c>=2)
 		{
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y );

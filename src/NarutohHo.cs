@@ -156,7 +156,7 @@ public class NarutohHo : MonoBehaviour {
 			}
 		}
 
-		else if(c==2)
+		else if(c>=2)
 		{
 			if (L) {
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);

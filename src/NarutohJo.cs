@@ -169,7 +169,7 @@ public class NarutohJo : MonoBehaviour
 				tapCount = 0;
 				tapTimer = 0;
 			}
-		} else if (tapCount == 2) {
+		} else if (tapCount >= 2) {
 			if (L) {
 				mybody.velocity = new Vector2 (-15f * speed, mybody.velocity.y);
 			}

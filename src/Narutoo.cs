@@ -158,7 +158,7 @@ public class Narutoo : MonoBehaviour {
 				a=0;
 			}
 		}
-		else if(c == 2)
+		else if(c >= 2)
 		{
 			if(L) mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);
 			if(R) mybody.velocity = new Vector2 (15*speed, mybody.velocity.y);

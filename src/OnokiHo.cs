@@ -140,7 +140,7 @@ public class OnokiHo : MonoBehaviour {
 		}
 		// The dash sets 15 times speed for a single frame, for example 150 when speed is 10, and
 		// then the counter is cleared.
-		if (c == 2) {
+		if (c >= 2) {
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15 * speed, mybody.velocity.y);
 			}

@@ -171,7 +171,7 @@ public class OnokiJo : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // The dash applies 15x speed for a single frame: with speed 10 the body is pushed at
             // 150 units/s and then slowed by physics.

@@ -103,7 +103,7 @@ public class Onokii : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -132,7 +132,7 @@ public class Orochim : MonoBehaviour
 				c=0;
 				a=0;
 			}
-		}else if (c == 2){
+		}else if (c >= 2){
 			
 			// Dash is 15 times speed (10 gives 150) for one frame only, since normal movement
 			// resets x velocity on the next frame while a direction is held.

@@ -236,7 +236,7 @@ public class OrochimHo : MonoBehaviour {
 
 		}
 		
-		else if(c==2)
+		else if(c>=2)
 		{
 			if(L==true)
 		{

@@ -176,7 +176,7 @@ public class OrochimJo : MonoBehaviour
                 tapTimer = 0;
             }
         }
-        else if (tapCount == 2)
+        else if (tapCount >= 2)
         {
             // On the second tap, velocity becomes 15 times speed in the held direction, which is
             // 150 when speed is 10. This happens once, and the next frame's steering sets it back

@@ -113,7 +113,7 @@ public class Painn : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // The boost is 15 × speed, so speed 10 gives 150. While the button is still held, the
             // held-direction code above sets the normal speed again on the next Update, so the

@@ -122,7 +122,7 @@ public class Rakage : MonoBehaviour {
 
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -152,7 +152,7 @@ public class RakageHo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // The dash sets horizontal speed to 15 × speed for one frame, for example 150 with
             // speed 10. On the next frame the movement block above sets it back to speed while the

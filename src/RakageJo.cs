@@ -135,7 +135,7 @@ public class RakageJo : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -149,7 +149,7 @@ if(c == 1)
         a = 0;
     }
 }
-else if ( c == 2)
+else if ( c >= 2)
 {
   if ( L == true )
   {

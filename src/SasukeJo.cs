@@ -174,7 +174,7 @@ public class SasukeJo : MonoBehaviour {
                 dashTimer = 0;
             }
         }
-        else if (dashTaps == 2)
+        else if (dashTaps >= 2)
         {
             if (L == true)
             {

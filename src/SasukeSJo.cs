@@ -156,7 +156,7 @@ void Update ()
 		}
 	}
 	
-	else if(tapCount == 2){
+	else if(tapCount >= 2){
 		if(L){
 		mybody.velocity = new Vector2(-15*speed, mybody.velocity.y);
 	}

@@ -140,7 +140,7 @@ public class SasukeSe : MonoBehaviour
 				tapCount = 0;
 				tapTimer = 0;
 			}
-		} else if (tapCount == 2) {
+		} else if (tapCount >= 2) {
 			if (L) {
 				mybody.velocity = new Vector2 (-15f * speed, mybody.velocity.y);
 			}

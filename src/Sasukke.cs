@@ -161,7 +161,7 @@ public class Sasukke : MonoBehaviour
                  c = 0;a=0;
             }
         }
-        else if(c == 2)
+        else if(c >= 2)
         {
             //back
             if(L)

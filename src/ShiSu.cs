@@ -135,7 +135,7 @@ public class ShiSu : MonoBehaviour
                 tapTimer = 0;
             }
         }
-        else if (tapCount == 2)
+        else if (tapCount >= 2)
         {
             if (L)
             {

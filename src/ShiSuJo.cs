@@ -113,7 +113,7 @@ public class ShiSuJo : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2) {
+        else if (c >= 2) {
             // The dash lasts a single frame at 15 times speed. For example, speed 10 gives a
             // horizontal velocity of 150.
             if (L) { mybody.velocity = new Vector2(-15 * speed, mybody.velocity.y); }

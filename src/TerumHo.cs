@@ -150,7 +150,7 @@ public class TerumHo: MonoBehaviour
 				a = 0;
 			}
 		}
-		else if(c == 2)
+		else if(c >= 2)
 		{
 			if(L == true)
 			{

@@ -162,7 +162,7 @@ public class TerumJo : MonoBehaviour {
 				a=0;
 			}
 		}
-		else if(c==2)
+		else if(c>=2)
 		{
 				if(L)
 				{

@@ -151,7 +151,7 @@ public class TobiHo : MonoBehaviour {
 		}
 		// Two counted presses within 0.5 seconds set fifteen times speed in the held direction,
 		// 150 with speed 10; next frame's steering brings it back to speed while the key is held.
-		if(tapCount == 2){
+		if(tapCount >= 2){
 				if (L == true) {
 						mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);
 				}

@@ -148,7 +148,7 @@ public class TobiJo : MonoBehaviour {
 		}
 		// A second press within 0.5 seconds of the first sets fifteen times speed, 150 for speed
 		// 10; steering next frame brings it back to speed while the key is held.
-		if(tapCount == 2){
+		if(tapCount >= 2){
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);
 			}

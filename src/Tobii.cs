@@ -117,7 +117,7 @@ void Start () {
 				a=0;
 			}
 		}
-		else if(c==2){
+		else if(c>=2){
 			if(L){
 				mybody.velocity=new Vector2(-15*speed,mybody.velocity.y);
 			}

@@ -136,7 +136,7 @@ public class Tobiram : MonoBehaviour
                 dashTimer = 0;
             }
         }
-        else if (dashTap == 2)
+        else if (dashTap >= 2)
         {
             if (L)
             {

@@ -123,7 +123,7 @@ public class TsunadHo : MonoBehaviour {
             a += Time.deltaTime;
             if (a > b) { c = 0;a = 0; }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press inside the window gives a one-frame burst of 15 × speed, for example
             // 150 when speed is 10.

@@ -115,7 +115,7 @@ public class TsunadJo : MonoBehaviour {
             // One press and a 0.5 s wait resets the dash count.
             if (a > b) { c = 0; a = 0; }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A double tap sets x velocity to 15 × speed for one frame, then resets the counter.
             if (L) { mybody.velocity = new Vector2(-15 * speed, mybody.velocity.y); }

@@ -236,7 +236,7 @@ public class PainHo : MonoBehaviour
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press inside the window leaves c at 2. For one frame the body gets 15 times
             // speed in the held direction (speed 10 gives 150), then the detector resets.
@@ -925,7 +925,7 @@ public class PainJo : MonoBehaviour
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {
