@@ -362,7 +362,7 @@ public class DedaraJo : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			// There is a 1-in-8 chance (1 to 8) of die with a full launch away from the hitter.

@@ -555,7 +555,7 @@ public class GaraHo : MonoBehaviour
         // 5.
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             int ran = Random.Range(1,9);

@@ -743,7 +743,7 @@ public class HashiRHo : MonoBehaviour
 		if(col.tag == "danh")
 		{
 
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			

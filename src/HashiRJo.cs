@@ -735,7 +735,7 @@ public class HashiRJo : MonoBehaviour
 		if(col.tag == "danh")
 		{
 
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			

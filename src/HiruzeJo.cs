@@ -535,7 +535,7 @@ public class HiruzeJo : MonoBehaviour
         // (±speed, jumpHigh); otherwise it slides away at speed/2 with vertical velocity zeroed.
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             int random = Random.Range(1, 9);

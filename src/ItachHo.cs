@@ -433,7 +433,7 @@ public class ItachHo : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		if (col.tag == "danh") {
-			GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			// The integer Range excludes the upper bound, so e is 1 to 8. That gives a 1 in 8

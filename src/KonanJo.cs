@@ -772,7 +772,7 @@ public class KonanJo : MonoBehaviour {
 		// "danh" also plays the hit sound on all peers. Random.Range(1,9) returns 1..8, so one
 		// such hit in eight knocks down.
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int e = Random.Range(1,9);
@@ -917,7 +917,7 @@ public class KonanJo : MonoBehaviour {
 
 
 	/// <summary>
-	/// Plays this object's AudioSource on each peer that receives the hit RPC.
+	/// Plays this object's AudioSource on each peer where the hit lands.
 	/// </summary>
 	[RPC]
 	void AudiDau(){

@@ -467,7 +467,7 @@ public class MadarJo : MonoBehaviour {
     {
 		
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int x = Random.Range (1, 9);

@@ -388,10 +388,10 @@ public class MadaraRiHo : MonoBehaviour {
     }
     void OnTriggerEnter2D(Collider2D col)
     {
-        // The hit sound is sent to every peer, including late joiners through the buffer.
+        // The hit sound plays on each peer where the hit lands.
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             int c = UnityEngine.Random.Range(1, 9);

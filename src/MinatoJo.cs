@@ -544,7 +544,7 @@ public class MinatoJo : MonoBehaviour
         // or Skill3 holds speed and jumpHigh at 0, the fighter is not moved.
         if (col.tag == "danh")   // dòn thuong
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
 

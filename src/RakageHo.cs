@@ -509,7 +509,7 @@ public class RakageHo : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             int w = Random.Range(1, 9);

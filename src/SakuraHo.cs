@@ -489,7 +489,7 @@ GameObject BanC = (GameObject)Instantiate(Xoay, ce.transform.position, Quaternio
        {
         if(GetComponent<NetworkView>().isMine)
         {
-        GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+        AudiDau();
         }
         hurt = true;
         hurt1 = true;

@@ -445,7 +445,7 @@ public class SakuraJo : MonoBehaviour {
 		// character down and launch it up and away. Otherwise it pushes the character back at half
 		// speed. For example, a character at x = 2 hit from x = 1 moves in +x.
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 
 			hurt1 = true;

@@ -479,7 +479,7 @@ public class SasoriHo : MonoBehaviour {
 	}
 	void OnTriggerEnter2D (Collider2D col) {
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau",RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			// The int overload excludes the upper bound, so da is 1 to 8, a 1-in-8 chance of the

@@ -558,7 +558,7 @@ public class SasukeJo : MonoBehaviour {
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             // Random.Range with ints excludes the upper bound, so 1 is a 1-in-8 roll for a

@@ -434,7 +434,7 @@ gameObject.GetComponent<AudioSource>().Play();
  /// </summary>
  void OnTriggerEnter2D(Collider2D col){
 		if(col.tag == "danh" ){
-			gameObject.GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int tiAn = UnityEngine.Random.Range(1,9);

@@ -474,7 +474,7 @@ public class TerumHo: MonoBehaviour
 	{
 		if(col.tag == "danh")
 		{
-			GetComponent<NetworkView>().RPC("AudiDau",RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 

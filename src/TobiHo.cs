@@ -417,7 +417,7 @@ public class TobiHo : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int x = Random.Range(1,9);

@@ -415,7 +415,7 @@ public class TobiJo : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int x = Random.Range(1,9);

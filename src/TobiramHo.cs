@@ -369,7 +369,7 @@ public class TobiramHo : MonoBehaviour
 		// and launches the fighter away by (speed, jumpHigh). Otherwise it slides back at half
 		// speed. Only this tag plays the hit sound on all peers.
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int e = Random.Range (1, 9);

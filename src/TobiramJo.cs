@@ -361,7 +361,7 @@ public class TobiramJo : MonoBehaviour
 	void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.tag == "danh") {
-			GetComponent<NetworkView> ().RPC ("AudiDau", RPCMode.AllBuffered);
+			AudiDau();
 			hurt = true;
 			hurt1 = true;
 			int e = Random.Range (1, 9);

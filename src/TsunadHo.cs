@@ -324,7 +324,7 @@ public class TsunadHo : MonoBehaviour {
         if (col.tag == "danh")
         {
             // The hit sound plays on every peer, and only for "danh".
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             // Integer Random.Range excludes 9, so a roll of 1 (one chance in eight) sets die and

@@ -581,7 +581,7 @@ public class PainHo : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the hit sound; it is called by RPC so every peer hears it.
+    /// Plays the hit sound; each peer where the hit lands calls it.
     /// </summary>
     [RPC]
     void AudiDau()
@@ -599,7 +599,7 @@ public class PainHo : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             int kombat = UnityEngine.Random.Range(1, 9);
@@ -1230,7 +1230,7 @@ public class PainJo : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<NetworkView>().RPC("AudiDau", RPCMode.AllBuffered);
+            AudiDau();
             hurt = true;
             hurt1 = true;
             int kombat = UnityEngine.Random.Range(1, 9);
