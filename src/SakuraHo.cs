@@ -489,7 +489,7 @@ GameObject BanC = (GameObject)Instantiate(Xoay, ce.transform.position, Quaternio
        {
         if(GetComponent<NetworkView>().isMine)
         {
-        AudiDau();
+        GetComponent<NetworkView>().RPC("AudiDau", RPCMode.All);
         }
         hurt = true;
         hurt1 = true;
