@@ -60,14 +60,11 @@ public class Enemy : MonoBehaviour
         Aniim();                                      //chayHamAn
         // Facing lags the player by 0.5 s, and the sign of localScale.x sets walking and lunge
         // direction.
-        if(plaa == null)
-        {
-        }
-        else if(plaa.transform.position.x > transform.position.x)
+        if(plaa != null && plaa.transform.position.x > transform.position.x)
         {
             StartCoroutine(XOay1());
         }
-        else
+        else if(plaa != null)
         {
             StartCoroutine(XOay());
         }                                                             

@@ -117,12 +117,11 @@ public class GaiiEn : MonoBehaviour
         // A new coroutine is started every frame. The flip lands 0.5 s later, so the facing trails
         // the target. The sign of localScale.x is the facing read by movement, attacks and spawned
         // projectiles.
-        if (plaa.Length > 0)
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }

@@ -153,14 +153,10 @@ public class MadarPl : MonoBehaviour {
 
         // A new coroutine starts every frame, so each facing flip lands 0.5 s after that frame's
         // position check. The flip is skipped if sk2 was already set when the coroutine started.
-        if (plaa.Length == 0)
-        {
-            // No target to face, so the current facing is kept.
-        }
-        else if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
-        } else
+        } else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
