@@ -27,7 +27,10 @@ public class FightWanted : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         // k is 1-based and indexes both play and Contr; x and y come from Sum, z from the prefab
         // so each keeps its own depth.
-        Instantiate(play[k-1], new Vector3(Sum.transform.position.x,Sum.transform.position.y,play[k - 1].transform.position.z),Quaternion.identity);
+        if(k > 0)
+        {
+            Instantiate(play[k-1], new Vector3(Sum.transform.position.x,Sum.transform.position.y,play[k - 1].transform.position.z),Quaternion.identity);
+        }
         // Zero means no companion; n and p both index playy, 1-based.
         if(n > 0)
         {
@@ -38,6 +41,9 @@ public class FightWanted : MonoBehaviour
             Instantiate(playy[p -1], new Vector3(Sum.transform.position.x, Sum.transform.position.y, playy[p - 1].transform.position.z), Quaternion.identity);
         }
         yield return new WaitForSeconds(2);
-        Instantiate(Contr[k-1], Contr[k - 1].transform.position, Quaternion.identity);
+        if(k > 0)
+        {
+            Instantiate(Contr[k-1], Contr[k - 1].transform.position, Quaternion.identity);
+        }
     }
 }

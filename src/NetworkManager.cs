@@ -146,6 +146,7 @@ public class NetworkManager : MonoBehaviour {
 
     private void SpawnPlayer()
     {
+        if (k == 0) return;
         // Takes x and y from p, but z from the prefab itself.
         Network.Instantiate(pla[k-1], new Vector3(p.transform.position.x, p.transform.position.y, pla[k-1].transform.position.z), Quaternion.identity, 0);
 
@@ -163,6 +164,7 @@ public class NetworkManager : MonoBehaviour {
     
     private void SpawnEne()
     {
+        if (k == 0) return;
         Network.Instantiate(ene[k - 1], new Vector3(e.transform.position.x, e.transform.position.y, ene[k-1].transform.position.z), Quaternion.identity, 0);
 
         StartCoroutine(InDK1());

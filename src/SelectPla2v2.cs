@@ -71,9 +71,10 @@ public class SelectPla2v2 : MonoBehaviour
         }
 
         yield return new WaitForSeconds(2.5f);
-        // Unlike the spawns above, this line has no zero check, so pla1 must be at least 1 or
-        // contr[-1] throws.
-        Instantiate(contr[k - 1], transform.position, Quaternion.identity);
+        if (k != 0)
+        {
+            Instantiate(contr[k - 1], transform.position, Quaternion.identity);
+        }
         
     }
 

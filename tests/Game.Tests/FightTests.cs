@@ -45,6 +45,16 @@ public class FightTests : Play
     }
 
     [Fact]
+    public void WithNoPickOfOwnTheOthersFightAndNothingThrows()
+    {
+        Run("scene ChonHero", "click ChonHero2.con 19", "click MenuMode.VS1", "wait 3");
+        Assert.NotNull(Find<TsunadEne>());
+        Run("scene ChonHero", "click MenuMode.LocalMui", "wait 3");
+        Assert.NotNull(Find<KisameEn>());
+        Assert.DoesNotContain(Engine.Errors, e => !e.StackTrace.Contains("CameraMove"));
+    }
+
+    [Fact]
     public void ComputerOpponentMovesAndAttacksOnItsOwn()
     {
         Fight(1, 19);

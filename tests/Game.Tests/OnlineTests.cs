@@ -39,6 +39,18 @@ public class OnlineTests : Play, IDisposable
     }
 
     [Fact]
+    public void HostAndJoinWithNoPickSpawnNoHeroAndThrowNothing()
+    {
+        Run("scene ChonHero", "scene Online", "text TenRoom phong5", "wait 0.05", "click NetworkManager.StartServer", "wait 2.1");
+        Assert.True(Network.isServer);
+        Join("phong5");
+        Run("wait 2.1");
+        Assert.True(Network.isClient);
+        Assert.DoesNotContain(Engine.Live(), g => g.tag == "pla" || g.tag == "ene");
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void HostListJoinAndLeave()
     {
         Run("scene Online", "click NetworkManager.StartServer", "wait 0.05");
