@@ -122,12 +122,12 @@ public class SasoriHo : MonoBehaviour {
 		// Ground is sampled after the Aniim send, so the animator always receives the previous
 		// frame's ground value.
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
-		if (!hurt&& !dinh && !die) {
+		if (!hurt&& !dinh && !die && !chet) {
 			if (L) {
 				mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 			}
 		}
-		if (!hurt && !dinh && !die) {
+		if (!hurt && !dinh && !die && !chet) {
 			if (R) {
 				mybody.velocity = new Vector2 (speed, mybody.velocity.y);
 			}
@@ -302,11 +302,11 @@ public class SasoriHo : MonoBehaviour {
 	}
 
 	public void JuMp () {
-		if (ground) {
+		if (ground && !chet) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 		}
 		// The air jump is allowed once. Update resets doubleJump on landing.
-		if(!ground&&!doubleJump){
+		if(!ground&&!doubleJump&&!chet){
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 			doubleJump = true;
 		}
@@ -314,6 +314,7 @@ public class SasoriHo : MonoBehaviour {
 
 	}
 	public void ATTACKK () {
+		if (chet) return;
 		att = true;
 
 		// In SS the attack lunges forward at a quarter of speed instead of stopping.
@@ -330,14 +331,14 @@ public class SasoriHo : MonoBehaviour {
 
 	}
 	public void Skill1 () {
-		if (!hurt&&!sk3&&!sk2&&!hoi&&ground) {
+		if (!hurt&&!chet&&!sk3&&!sk2&&!hoi&&ground) {
 			t1 = 0;
 			sk1=true;
 		}
 	}
 	public void Skill2 () {
 		
-		if (!hurt&&!sk3&&!sk1&&!hoi&&ground) {
+		if (!hurt&&!chet&&!sk3&&!sk1&&!hoi&&ground) {
 			t2 = 0;
 			sk2=true;
 			if (!SS) {
@@ -367,13 +368,13 @@ public class SasoriHo : MonoBehaviour {
 	}
 
 	public void Skill3 () {
-		if (!hurt &&!sk1&&!sk2&&!hoi&&!SS&&ground) {
+		if (!hurt &&!chet&&!sk1&&!sk2&&!hoi&&!SS&&ground) {
 			t3 = 0;
 			sk3=true;
 			GetComponent<NetworkView> ().RPC ("SK3K", RPCMode.AllBuffered);
 		}
 		// This branch skips the hurt and other-skill checks that the non-SS branch applies.
-		if (SS&&ground) {
+		if (SS&&ground&&!chet) {
 			t3 = 0;
 			sk3 = true;
 			GetComponent<NetworkView> ().RPC ("SK3KK", RPCMode.AllBuffered);

@@ -135,7 +135,7 @@ public class SasoriJo : MonoBehaviour {
 		
 		
 		//di chuyen
-		if (!hurt && !dinh && !die ) {
+		if (!hurt && !dinh && !die && !chet) {
 			if (L) {
 				mybody.velocity = new Vector2 (-speed, mybody.velocity.y);
 			}
@@ -343,13 +343,13 @@ public class SasoriJo : MonoBehaviour {
 	
 	
 	public void JuMp() {
-		if (ground) {
+		if (ground && !chet) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 		}
 		
 		// After a ground jump, ground stays true for the rest of this call, so the same press
 		// cannot also use the air jump.
-		if (!ground && !doubleJump) {
+		if (!ground && !doubleJump && !chet) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 			doubleJump = true;
 		}
@@ -358,7 +358,7 @@ public class SasoriJo : MonoBehaviour {
 	
 	
 	public void ATTACKK () {
-		
+		if (chet) return;
 		att = true;
 		if (!SS) {
 			mybody.velocity = new Vector2 (0, mybody.velocity.y);
@@ -376,7 +376,7 @@ public class SasoriJo : MonoBehaviour {
 	
 	public void Skill1 () {
 		
-		if (!hurt && !sk3 && !sk2 && !hoi) {
+		if (!hurt && !chet && !sk3 && !sk2 && !hoi) {
 			if (ground) {
 				// Resetting t1 restarts the cooldown that is measured against max1.
 				t1 = 0;
@@ -392,7 +392,7 @@ public class SasoriJo : MonoBehaviour {
 		
 		
 		
-		if (!hurt && !sk3 && !sk1 && !hoi) {
+		if (!hurt && !chet && !sk3 && !sk1 && !hoi) {
 			if (ground) {
 				t2 = 0;
 				sk2 = true;
@@ -428,7 +428,7 @@ public class SasoriJo : MonoBehaviour {
 	}
 	
 	public void Skill3 () {
-		if (!hurt && !sk1 && !sk2 && !hoi && !SS) {
+		if (!hurt && !chet && !sk1 && !sk2 && !hoi && !SS) {
 			if (ground) {
 				t3 = 0;
 				sk3 = true;
@@ -436,9 +436,9 @@ public class SasoriJo : MonoBehaviour {
 				
 			}
 		}
-		// In power mode only ground is checked; hurt, charging and other skills do not block
-		// skill3.
-		if (SS) {
+		// In power mode only ground and death are checked; hurt, charging and other skills do not
+		// block skill3.
+		if (SS && !chet) {
 			if (ground) {
 				t3 = 0;
 				sk3 = true;

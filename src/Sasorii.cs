@@ -158,7 +158,7 @@ public class Sasorii : MonoBehaviour
 		// Grounded when any collider on the las layers overlaps a 0.1-unit circle at the ce foot
 		// point.
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
-		if (hurt == false && dinh == false && die == false)
+		if (hurt == false && dinh == false && die == false && chet == false)
 		{
 			if (L == true)
 			{
@@ -384,12 +384,12 @@ public class Sasorii : MonoBehaviour
 	{
 		// A grounded press takes the first branch only, because ground stays true. An airborne
 		// press gets one extra jump, which is locked until Update sees the ground again.
-		if (ground == true)
+		if (ground == true && chet == false)
 		{
 			mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
 		}
 
-		if (ground == false && doubleJump == false)
+		if (ground == false && doubleJump == false && chet == false)
 		{
 			mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
 			doubleJump = true;
@@ -400,6 +400,10 @@ public class Sasorii : MonoBehaviour
 	//CHARACTER ATACKS, SKILLS
 	public void ATTACKK()
 	{
+		if (chet == true)
+		{
+			return;
+		}
 		att = true;
 		
 		// Outside SS an attack roots the player. In SS it lunges at a quarter of speed toward the
@@ -425,7 +429,7 @@ public class Sasorii : MonoBehaviour
 	public void Skill1()
 	{
 		// The skills are mutually exclusive and need the ground, no stun and no charging.
-		if (hurt == false && sk3 == false && sk2 == false && hoi == false && ground == true)
+		if (hurt == false && chet == false && sk3 == false && sk2 == false && hoi == false && ground == true)
 		{
 			t1 = 0;
 			sk1 = true;
@@ -435,7 +439,7 @@ public class Sasorii : MonoBehaviour
 
 	public void Skill2()
 	{
-		if (hurt == false && sk3 == false && sk1 == false && hoi == false && ground == true)
+		if (hurt == false && chet == false && sk3 == false && sk1 == false && hoi == false && ground == true)
 		{
 			t2 = 0;
 			sk2 = true;
@@ -464,16 +468,16 @@ public class Sasorii : MonoBehaviour
 
 	public void Skill3()
 	{
-		if (hurt == false && sk1 == false && sk2 == false && hoi == false && SS == false && ground == true)
+		if (hurt == false && chet == false && sk1 == false && sk2 == false && hoi == false && SS == false && ground == true)
 		{
 			t3 = 0;
 			sk3 = true;
 			StartCoroutine(SKK3());
 		}
 
-		// This SS branch checks only ground, so it can start while hurt or while another skill is
-		// active.
-		if (SS == true && ground == true)
+		// This SS branch checks only ground and death, so it can start while hurt or while another
+		// skill is active.
+		if (SS == true && ground == true && chet == false)
 		{
 			t3 = 0;
 			sk3 = true;

@@ -45,6 +45,22 @@ public class FightTests : Play
     }
 
     [Fact]
+    public void AHeroThatDiesWalkingStaysWhereItFell()
+    {
+        Fight(14, 19);
+        Run("wait 3");
+        Sasorii hero = Find<Sasorii>();
+        // Walks back and forth until it falls; the pad goes with its last direction still held.
+        for (int i = 0; i < 2400 && HealthPla.Mau > 0; i++)
+            Run(i % 2 == 0 ? "click Control14.cLeft" : "click Control14.cRight", "wait 0.2", "click Control14.cThoi");
+        Assert.Null(Find<Control14>());
+        float x = hero.transform.position.x;
+        Run("wait 3");
+        Assert.True(hero.chet && Find<ResultMenuFight>().lose.activeInHierarchy);
+        Assert.Equal(x, hero.transform.position.x);
+    }
+
+    [Fact]
     public void WithNoPickOfOwnTheOthersFightAndNothingThrows()
     {
         Run("scene ChonHero", "click ChonHero2.con 19", "click MenuMode.VS1", "wait 3");
