@@ -168,7 +168,7 @@ public class NagatoHo : MonoBehaviour {
 				c = 0;
 				a = 0;
 			}
-		} else if (c == 2) {
+		} else if (c >= 2) {
 			if (L) {
 
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);

@@ -200,7 +200,7 @@ public class Sasorii : MonoBehaviour
 				combotime = 0;
 			}
 		}
-		else if (combo == 2)
+		else if (combo >= 2)
 		{
 			if (L == true && dinh == false)
 			{
