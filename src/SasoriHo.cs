@@ -302,11 +302,12 @@ public class SasoriHo : MonoBehaviour {
 	}
 
 	public void JuMp () {
-		if (ground && !chet) {
+		if (chet) return;
+		if (ground) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 		}
 		// The air jump is allowed once. Update resets doubleJump on landing.
-		if(!ground&&!doubleJump&&!chet){
+		if(!ground&&!doubleJump){
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 			doubleJump = true;
 		}

@@ -343,13 +343,14 @@ public class SasoriJo : MonoBehaviour {
 	
 	
 	public void JuMp() {
-		if (ground && !chet) {
+		if (chet) return;
+		if (ground) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 		}
 		
 		// After a ground jump, ground stays true for the rest of this call, so the same press
 		// cannot also use the air jump.
-		if (!ground && !doubleJump && !chet) {
+		if (!ground && !doubleJump) {
 			mybody.velocity = new Vector2 (mybody.velocity.x, jumpHigh);
 			doubleJump = true;
 		}

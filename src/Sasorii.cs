@@ -382,14 +382,18 @@ public class Sasorii : MonoBehaviour
 
 	public void JuMp()
 	{
+		if (chet == true)
+		{
+			return;
+		}
 		// A grounded press takes the first branch only, because ground stays true. An airborne
 		// press gets one extra jump, which is locked until Update sees the ground again.
-		if (ground == true && chet == false)
+		if (ground == true)
 		{
 			mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
 		}
 
-		if (ground == false && doubleJump == false && chet == false)
+		if (ground == false && doubleJump == false)
 		{
 			mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
 			doubleJump = true;
